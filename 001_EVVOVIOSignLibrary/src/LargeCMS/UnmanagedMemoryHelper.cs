@@ -1,0 +1,34 @@
+using System;
+using System.Collections.Generic;
+using System.Runtime.InteropServices;
+
+namespace EVVOVIO.SignLibrary.LargeCMS {
+/// <summary>
+/// Records every pointer it allocates from the global heap, in allocation order.
+/// </summary>
+public class UnmanagedMemoryHelper : IDisposable {
+    private readonly List<IntPtr> _allHandles = new List<IntPtr>();
+
+    public IntPtr Marshal_AllocHGlobal(int cb) {
+        var reporesult = Marshal.AllocHGlobal(cb);
+        _allHandles.Add(reporesult);
+
+        return reporesult;
+    }
+
+    public IntPtr Marshal_AllocHGlobal(IntPtr cb) {
+        var reporesult = Marshal.AllocHGlobal(cb);
+        _allHandles.Add(reporesult);
+
+        return reporesult;
+    }
+
+
+    /// <summary>
+    /// Empties the recorded pointer list.
+    /// </summary>
+    public void Dispose() {
+        _allHandles.Clear();
+    }
+}
+}

@@ -1,0 +1,48 @@
+using System;
+using System.IO;
+using System.Net.Mail;
+using System.Reflection;
+using System.Text;
+
+namespace EVVOVIO.SignLibrary {
+public static class MailMessageExtension {
+    /// <summary>
+    /// Decodes as UTF-8. Use the Encoding overload for other charsets.
+    /// </summary>
+    public static string SaveString(this MailMessage Message) {
+        return Encoding.UTF8.GetString(Save(Message));
+    }
+
+    public static string SaveString(this MailMessage Message, Encoding enc) {
+        return enc.GetString(Save(Message));
+    }
+
+    public static byte[] Save(this MailMessage Message) {
+        using (MemoryStream stream = new MemoryStream()) {
+            // Closing the writer here pushes all its MIME bytes into the stream before ToArray
+            // reads it.
+            SaveStream(Message, stream, true);
+            return stream.ToArray();
+        }
+    }
+
+    /// <summary>
+    /// Writes the message through the non-public MailWriter and MailMessage.Send via reflection. If
+    /// any of these members is missing, the lookup returns null and the next call throws.
+    /// </summary>
+    public static void SaveStream(this MailMessage Message, Stream mimeStream, bool closeStream) {
+        Assembly assembly = typeof(SmtpClient).Assembly;
+        Type type1 = assembly.GetType("System.Net.Mail.MailWriter");
+        ConstructorInfo constructorInfo = type1.GetConstructor(BindingFlags.NonPublic | BindingFlags.Instance, null, new Type[1] { typeof(Stream) }, null);
+        object obj = constructorInfo.Invoke(new object[1] { mimeStream });
+        MethodInfo method1 = typeof(MailMessage).GetMethod("Send", BindingFlags.NonPublic | BindingFlags.Instance);
+        method1.Invoke(Message, BindingFlags.NonPublic | BindingFlags.Instance, null, new object[2] { obj, true }, null);
+        // When closeStream is false, the writer is left open and the stream stays with the caller.
+        if (!closeStream) {
+            return;
+        }
+        MethodInfo method2 = obj.GetType().GetMethod("Close", BindingFlags.Instance | BindingFlags.NonPublic);
+        method2.Invoke(obj, BindingFlags.Instance | BindingFlags.NonPublic, null, new Object[0], null);
+    }
+}
+}

@@ -1,0 +1,23 @@
+using System.Runtime.Serialization;
+
+namespace SOLBELOR.RequestResponseManager
+{
+    /// <summary>
+    /// Base of every request message; each subclass is a separate data contract.
+    /// </summary>
+    [DataContract]
+    public class Request
+    {
+        private ServiceCommonRequest servReq;
+
+        /// <summary>
+        /// Common service data sent with every request, whatever its subtype.
+        /// </summary>
+        [DataMember]
+        public ServiceCommonRequest ServReq
+        {
+            get { return servReq; }
+            set { servReq = value; }
+        }
+    }
+}
