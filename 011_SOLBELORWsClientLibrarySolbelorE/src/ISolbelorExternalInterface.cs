@@ -1,4 +1,5 @@
 namespace SOLBELOR.WsClientLibrary.SolbelorExternalInterfaceClient {
+    using SOLBELOR.RequestResponseManager;
     
     
     [System.CodeDom.Compiler.GeneratedCodeAttribute("System.ServiceModel", "3.0.0.0")]
