@@ -25,7 +25,10 @@ namespace SOLBELOR.CommonLibrary
 		/// <summary>
 		/// Covers actions that are not file or signature input or output.
 		/// </summary>
-		OTHER
+		OTHER,
+		Signed = OUTSIGNATURE,
+		Unsigned = INSIGNATURE,
+		ToSend = OUT
 	}
 
 	/// <summary>

@@ -10,6 +10,9 @@ namespace SOLBELOR.CommonLibrary
         Other, // Se debe utilizar por defecto para crear la administración de tareas
         Download,
         Send,
-        Sign
+        Sign,
+        Uploader = Send,
+        FileSendTask = Sign,
+        TaskFileReceiveAPP = Download
     }
 }

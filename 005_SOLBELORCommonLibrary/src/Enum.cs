@@ -8,7 +8,10 @@ namespace SOLBELOR.CommonLibrary
         Invalid = -1,
         Fail = 0,
         Success = 1, 
-        NotTested = 2
+        NotTested = 2,
+        Failed = Fail,
+        Successful = Success,
+        Pending = 3
     }
 
     public enum ConnectionType
@@ -59,7 +62,23 @@ namespace SOLBELOR.CommonLibrary
         Download = 4,
         Operation = 5,
         Other = 6,
-        Error = 7
+        Error = 7,
+        Send = Upload,
+        OnSend = Upload,
+        Descarga = Download,
+        SmarthCardEvent = Sign,
+        SessionUser = 8,
+        StartProcess = 9,
+        PurgeProcess = 10,
+        UpdateStatus = 11,
+        NewBroadcastSOLBELOR = 12,
+        NewMessagesEvent = 13,
+        ProcessingDownloadsEvent = 14,
+        ExtractDownloadsEvent = 15,
+        OutputMessage = 16,
+        InputMessage = 17,
+        SignRequest = 18,
+        SignResponse = 19
     }
 
     /// <summary>
@@ -101,7 +120,8 @@ namespace SOLBELOR.CommonLibrary
         /// This value is set apart from the sequence, so members added later as 11, 12 and so on
         /// leave it unchanged.
         /// </summary>
-        MustBePurged = 100
+        MustBePurged = 100,
+        Downloaded = DownloadComplete
     }
 
     public enum FileStatusOld_In
@@ -137,6 +157,14 @@ namespace SOLBELOR.CommonLibrary
         Message = 4,
         Broadcast=5,
         FileNameDonwload=6,
+        Configuration = Config,
+        MessageFile = Message,
+        BroadcastFile = Broadcast,
+        Output = 7,
+        SignedFile = 8,
+        InFile = 9,
+        InMessage = 10,
+        PreDownloadFile = 11
     }
 
     /// <summary>
@@ -252,7 +280,13 @@ namespace SOLBELOR.CommonLibrary
         /// <summary>
         /// idApplication no encontrado
         /// </summary>
-        idApplication = 12
+        idApplication = 12,
+        Successful = Ok,
+        IncorrectLoginCredentials = InvalidPassword,
+        ConnectionFailed = WithoutConnection,
+        OperationTimeout = TimeoutOccurred,
+        Failed = UnknownError,
+        QuotaExceeded = 13
     }
 
     /// <summary>
@@ -262,7 +296,13 @@ namespace SOLBELOR.CommonLibrary
     {
         Error = -1,
         Warning = 0,
-        Information = 1
+        Information = 1,
+        Info = Information,
+        Normal = Information,
+        Exception = Error,
+        SolbelorException = Error,
+        Message = 2,
+        SolbelorDebug = 3
     }
     
     /// <summary>
@@ -283,7 +323,9 @@ namespace SOLBELOR.CommonLibrary
     {
         Preparing,
         Ready,
-        Error
+        Error,
+        Success = Ready,
+        Fail = Error
     }
 
     public enum ProcessAction
@@ -294,7 +336,18 @@ namespace SOLBELOR.CommonLibrary
         Finish = 3,
         Abort = 4,
         Cancel = 5,
-        Stopped = 6
+        Stopped = 6,
+        RESTART_PROCESS = Start,
+        PAUSE_PROCESS = Pause,
+        RESUME_PROCESS = Continue,
+        CANCEL_ALL_PROCESS = Abort,
+        CANCEL_PROCESS = Cancel,
+        Stop = Abort,
+        REMOVE_FROM_DISPLAY = 7,
+        Init = 8,
+        Ready = 9,
+        Close = 10,
+        Login = 11
     }
 
     /// <summary>
@@ -308,7 +361,9 @@ namespace SOLBELOR.CommonLibrary
         /// </summary>
         None = 32,
         Cliente = 67,
-        Server = 83
+        Server = 83,
+        DownloadComplete = 68,
+        Signature = 70
     }
 
     /// <summary>
@@ -332,7 +387,9 @@ namespace SOLBELOR.CommonLibrary
         /// <summary>
         /// Error desconocido
         /// </summary>
-        UnknownError
+        UnknownError,
+        Ok = Success,
+        InvalidCertificate = CertificateExpiredOrRevocated
     }
 
     /// <summary>
@@ -381,7 +438,12 @@ namespace SOLBELOR.CommonLibrary
     public enum Status
     {
         Inactivo = 0,
-        Activo = 1
+        Activo = 1,
+        Active = Activo,
+        Inactive = Inactivo,
+        Yes = Activo,
+        Abierto = Activo,
+        Cerrado = Inactivo
     }
 
     /// <summary>
@@ -449,7 +511,25 @@ namespace SOLBELOR.CommonLibrary
         /// <summary>
         /// Cancelado
         /// </summary>
-        Canceled = 5
+        Canceled = 5,
+        IN_PROGRESS = Processing,
+        Running = Processing,
+        InProcess = Processing,
+        RESUMED = Processing,
+        PAUSED = Paused,
+        TASK_CANCELED = Canceled,
+        TASK_ERROR = Error,
+        TaskError = Error,
+        Failure = Error,
+        ErrorRuntime = Error,
+        Done = Completed,
+        TaskCompleted = Completed,
+        TaskNone = WithOutStart,
+        Accepted = 6,
+        LostConnection = 7,
+        ErrorStoped = 8,
+        Paused_FinishedWithoutErrors = 9,
+        Paused_FinishedWithErrors = 10
     }
 
     public enum UpdateDisplay
@@ -457,6 +537,11 @@ namespace SOLBELOR.CommonLibrary
         UpdateProgress = 0,
         UpdateTextPanel = 1,
         UpdateDescription = 2,
-        UpdateError = 3
+        UpdateError = 3,
+        UPDATE_CURRENT_PROGRESS = UpdateProgress,
+        UPDATE_SHORTTEXT_DESCRIPTION = UpdateTextPanel,
+        UPDATE_LIST_VIEW = UpdateDescription,
+        UPDATE_ALL = 4,
+        Unknown = 5
     }
 }

@@ -30,6 +30,10 @@ namespace SOLBELOR.CommonLibrary.ThreadManager
         WorkStarted,
         WorkFinished,
         WorkOnError,
-        WorkErrorRetrying
+        WorkErrorRetrying,
+        WorkCompleted = WorkFinished,
+        OnFinishWork = WorkFinished,
+        WorkFailed = WorkOnError,
+        OnWorkCancelled = WorkOnError
     }
 }
