@@ -27,12 +27,25 @@ public static class MailMessageExtension {
     }
 
     /// <summary>
-    /// Writes the message through the non-public MailWriter and MailMessage.Send via reflection. If
-    /// any of these members is missing, the lookup returns null and the next call throws.
+    /// Writes the message through the non-public MailWriter and MailMessage.Send via reflection, or,
+    /// where there is no MailWriter, through SmtpClient.
     /// </summary>
     public static void SaveStream(this MailMessage Message, Stream mimeStream, bool closeStream) {
         Assembly assembly = typeof(SmtpClient).Assembly;
         Type type1 = assembly.GetType("System.Net.Mail.MailWriter");
+        if (type1 == null) {
+            // Mono has no MailWriter: its SmtpClient writes the same MIME message to a pickup folder.
+            string dir = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(dir);
+            using (SmtpClient client = new SmtpClient { DeliveryMethod = SmtpDeliveryMethod.SpecifiedPickupDirectory, PickupDirectoryLocation = dir })
+                client.Send(Message);
+            using (FileStream eml = File.OpenRead(Directory.GetFiles(dir)[0]))
+                eml.CopyTo(mimeStream);
+            Directory.Delete(dir, true);
+            if (closeStream)
+                mimeStream.Close();
+            return;
+        }
         ConstructorInfo constructorInfo = type1.GetConstructor(BindingFlags.NonPublic | BindingFlags.Instance, null, new Type[1] { typeof(Stream) }, null);
         object obj = constructorInfo.Invoke(new object[1] { mimeStream });
         MethodInfo method1 = typeof(MailMessage).GetMethod("Send", BindingFlags.NonPublic | BindingFlags.Instance);

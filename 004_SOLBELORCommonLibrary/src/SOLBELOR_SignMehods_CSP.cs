@@ -75,6 +75,13 @@ namespace SOLBELOR.CommonLibrary
 
 
         }
+
+        public override MemoryStream UnsignFile(FileStream fs, string data, string filename)
+        {
+            MemoryStream ms = new MemoryStream(SignerBase.DefaultEncoding.GetBytes(data));
+            UnsignFile(fs, ref ms, filename);
+            return ms;
+        }
     }
 
     

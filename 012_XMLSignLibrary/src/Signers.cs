@@ -6,6 +6,7 @@ using System.Security.Cryptography.X509Certificates;
 using System.Text;
 using Security.Cryptography;
 using Security.Cryptography.X509Certificates;
+using RSACng = Security.Cryptography.RSACng;
 
 namespace XMLSignLibrary
 {
