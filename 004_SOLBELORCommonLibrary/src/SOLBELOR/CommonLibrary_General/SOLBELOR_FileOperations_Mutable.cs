@@ -27,9 +27,6 @@ namespace SOLBELOR.CommonLibrary
                 _current = new SOLBELOR_FileOperations_Memory_Client(fs, fileName, id);
             else
                 _current = new SOLBELOR_FileOperations_Memory(fs, fileName, id);
-            // The large-file operations work on their temporary copy, so the content goes there
-            // first; the memory ones have read it already.
-            _current.WriteFromStream(fs);
         }
 
         public SOLBELOR_FileOperations_Base Current

@@ -52,6 +52,15 @@ namespace SOLBELOR.CommonLibrary_General
                 _fs.Dispose();
             // Kept open by DontCloseStream, the file goes when its last handle closes.
             File.Delete(_path);
+            GC.SuppressFinalize(this);
+        }
+
+        /// <summary>
+        /// Removes the file of an instance nobody disposed; a stream still open keeps reading it.
+        /// </summary>
+        ~TempMemoryManager()
+        {
+            File.Delete(_path);
         }
     }
 }
