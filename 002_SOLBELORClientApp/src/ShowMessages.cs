@@ -4,7 +4,7 @@ using System.Linq;
 using SOLBELOR.CommonLibrary;
 using System.Threading;
 
-namespace SOLBELOR.ClientApp
+namespace SOLBELOR.CommonLibrary
 {
     public class ShowMessages : SingletonGeneric<ShowMessages>
     {
