@@ -26,9 +26,9 @@ namespace SOLBELOR.CommonLibrary
 		/// Covers actions that are not file or signature input or output.
 		/// </summary>
 		OTHER,
-		Signed = OUTSIGNATURE,
+		Signed = OUT,
 		Unsigned = INSIGNATURE,
-		ToSend = OUT
+		ToSend = OUTSIGNATURE
 	}
 
 	/// <summary>

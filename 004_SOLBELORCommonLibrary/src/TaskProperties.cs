@@ -26,6 +26,11 @@ namespace SOLBELOR.CommonLibrary
         public static bool DebugMode = Convert.ToBoolean(Read("DebugMode", "false"));
         public static IEnumerable<string> imageExtensions = Read("imageExtensions", ".jpg,.jpeg,.gif,.bmp,.png,.tif").Split(',');
         public static string NameImageExtension = Read("NameImageExtension", "ImageExtension");
+        public static int MaxSecondsToRetry = Convert.ToInt32(Read("MaxSecondsToRetry", "300"));
+        public static int SecondsToDisplayMessage = Convert.ToInt32(Read("SecondsToDisplayMessage", "10"));
+        public static int SecondsToAskWebService = Convert.ToInt32(Read("SecondsToAskWebService", "5"));
+        public static int SecondsFirstAttempToAskWebService = Convert.ToInt32(Read("SecondsFirstAttempToAskWebService", "10"));
+        public static int KeepTokenAliveMinutes = Convert.ToInt32(Read("KeepTokenAliveMinutes", "5"));
 
         private static string Read(string key, string defaultValue)
         {

@@ -2,7 +2,7 @@ using System;
 using System.IO;
 
 using SOLBELOR.CommonLibrary;
-using SOLBELOR.WsClientLibrary.SolbelorExternalInterfaceClient;
+using SOLBELOR.RequestResponseManager;
 using SOLBELOR.CryptoManager;
 
 namespace SOLBELOR.ClientManager.Process

@@ -1,7 +1,7 @@
 using System;
 using SOLBELOR.CommonLibrary;
 using System.IO;
-using SOLBELOR.WsClientLibrary.SolbelorExternalInterfaceClient;
+using SOLBELOR.RequestResponseManager;
 using SOLBELOR.LoginClientManager;
 
 namespace SOLBELOR.ClientManager.Process

@@ -3,7 +3,7 @@ using SOLBELOR.CommonLibrary;
 using System.Threading;
 using SOLBELOR.ClientManager.Forms;
 using System.IO;
-using SOLBELOR.WsClientLibrary.SolbelorExternalInterfaceClient;
+using SOLBELOR.RequestResponseManager;
 using SOLBELOR.LoginClientManager;
 
 namespace SOLBELOR.ClientManager.Process
@@ -16,17 +16,17 @@ namespace SOLBELOR.ClientManager.Process
         protected PendingFile _pendingFile;
 
         // seconds to retry
-        private int _maxSecondsToRetry;
+        private int _maxSecondsToRetry = TaskProperties.MaxSecondsToRetry;
 
         // seconds to display message
-        private int _secondsToDisplayMessage;
+        private int _secondsToDisplayMessage = TaskProperties.SecondsToDisplayMessage;
 
         // seconds to ask Web Service
-        private int _secondsToAskWebService;
+        private int _secondsToAskWebService = TaskProperties.SecondsToAskWebService;
 
         // the first time it asks you to prepareDownload, for small files it doesn't have to wait this time   
         // big files use this attribute  
-        private int _secondsFirstAttempToAskWebService;
+        private int _secondsFirstAttempToAskWebService = TaskProperties.SecondsFirstAttempToAskWebService;
 
         public DownloadTask(string pTaskId, EventManagerList pEventManagerList, PendingFile pFileHeader, SolbelorConfigModule pVcm)
             : base(pTaskId, pEventManagerList.GetValue(SOLBELOR.CommonLibrary.EventType.Descarga), TaskTypeEnum.Download)

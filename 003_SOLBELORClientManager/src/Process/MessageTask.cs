@@ -15,7 +15,7 @@ namespace SOLBELOR.ClientManager.Process
     {
         #region INITIALIZE
         public MessageTask
-  		(string pTaskId, EventManagerList pEventManagerList, SOLBELOR.WsClientLibrary.SolbelorExternalInterfaceClient.PendingFile pFileHeader, SolbelorConfigModule pVcm)
+  		(string pTaskId, EventManagerList pEventManagerList, SOLBELOR.RequestResponseManager.PendingFile pFileHeader, SolbelorConfigModule pVcm)
             : base(pTaskId, pEventManagerList, pFileHeader, pVcm)
         {
         }

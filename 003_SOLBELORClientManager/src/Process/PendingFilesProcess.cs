@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using SOLBELOR.CommonLibrary.ThreadManager;
 using SOLBELOR.CommonLibrary;
-using SOLBELOR.WsClientLibrary.SolbelorExternalInterfaceClient;
+using SOLBELOR.RequestResponseManager;
 using SOLBELOR.LoginClientManager;
 using SOLBELOR.CommonLibrary.ThreadManager.ThreadOnDemand;
 using SOLBELOR.LoginCommon;
@@ -124,19 +124,19 @@ namespace SOLBELOR.ClientManager.Process
             // File types not listed here leave tsk null.
             switch (pf.FileType)
             {
-                case global::SOLBELOR.WsClientLibrary.SolbelorExternalInterfaceClient.FileType.Configuration:
+                case global::SOLBELOR.CommonLibrary.FileType.Configuration:
                     tmpTask = (DownloadTask)Activator.CreateInstance(typeof(ConfigTask), id, _eventList, pf, vcm);
                     break;
-                case global::SOLBELOR.WsClientLibrary.SolbelorExternalInterfaceClient.FileType.Solbelor:
+                case global::SOLBELOR.CommonLibrary.FileType.Solbelor:
                     tmpTask = (DownloadTask)Activator.CreateInstance(typeof(SolbelorTask), id, _eventList, pf, vcm);
                     break;
-                case global::SOLBELOR.WsClientLibrary.SolbelorExternalInterfaceClient.FileType.Skin:
+                case global::SOLBELOR.CommonLibrary.FileType.Skin:
                     tmpTask = (DownloadTask)Activator.CreateInstance(typeof(SkinTask), id, _eventList, pf, vcm);
                     break;
-                case global::SOLBELOR.WsClientLibrary.SolbelorExternalInterfaceClient.FileType.Message:
+                case global::SOLBELOR.CommonLibrary.FileType.Message:
                     tmpTask = (DownloadTask)Activator.CreateInstance(typeof(MessageTask), id, _eventList, pf, vcm);
                     break;
-                case global::SOLBELOR.WsClientLibrary.SolbelorExternalInterfaceClient.FileType.Broadcast:
+                case global::SOLBELOR.CommonLibrary.FileType.Broadcast:
                     tmpTask = (DownloadTask)Activator.CreateInstance(typeof(BroadcastTask), id, _eventList, pf, vcm);
                     break;
             }
@@ -196,7 +196,7 @@ namespace SOLBELOR.ClientManager.Process
                 try
                 {
                     _interval = 0;
-                    SOLBELOR.WsClientLibrary.SolbelorExternalInterfaceClient.PendingFilesRequest req = new PendingFilesRequest();
+                    SOLBELOR.RequestResponseManager.PendingFilesRequest req = new PendingFilesRequest();
                     req.Inbox = _currentLogin.Inbox;
                     req.ServReq = _servReq;
                     Info("Consultando pendientes");

@@ -3,7 +3,7 @@ using System.IO;
 using SOLBELOR.CommonLibrary.AppConfiguration;
 using SOLBELOR.CryptoManager;
 using SOLBELOR.LoginClientManager;
-using SOLBELOR.WsClientLibrary.SolbelorExternalInterfaceClient;
+using SOLBELOR.RequestResponseManager;
 using SOLBELOR.CommonLibrary;
 using System.Text;
 using SOLBELOR.DataAccessLayer;

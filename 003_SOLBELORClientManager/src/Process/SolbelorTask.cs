@@ -12,7 +12,7 @@ namespace SOLBELOR.ClientManager.Process
 	{
 		#region --> INITIALIZE
 		
-		public SolbelorTask(string pTaskId, EventManagerList pEventManagerList, SOLBELOR.WsClientLibrary.SolbelorExternalInterfaceClient.PendingFile pPendingFile, SolbelorConfigModule pVcm)
+		public SolbelorTask(string pTaskId, EventManagerList pEventManagerList, SOLBELOR.RequestResponseManager.PendingFile pPendingFile, SolbelorConfigModule pVcm)
 		                  : base(pTaskId, pEventManagerList, pPendingFile, pVcm)
 		{
 		}
