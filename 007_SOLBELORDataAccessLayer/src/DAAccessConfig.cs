@@ -2,6 +2,7 @@ using SOLBELOR.DataLayer;
 using System;
 using System.Data;
 using System.Data.OleDb;
+using AppConfiguration = SOLBELOR.CommonLibrary.AppConfiguration;
 using System.Collections.Generic;
 using SOLBELOR.CommonLibrary;
 using System.Threading;
