@@ -11,8 +11,10 @@ namespace SOLBELOR.Tests
 {
     /// <summary>
     /// The local database through DAAccessConfig, as CommonAccess (009) and the tasks use it. Each run
-    /// starts from a database made afresh from the script (tests/App.config points at it).
+    /// starts from a database made afresh from the script (tests/App.config points at it); other test
+    /// classes that use the database join the "Database" collection so they don't run alongside.
     /// </summary>
+    [Collection("Database")]
     public class DatabaseTests
     {
         static DatabaseTests()
