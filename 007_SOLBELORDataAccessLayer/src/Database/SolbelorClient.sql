@@ -57,7 +57,8 @@ CREATE TABLE LoginSendSpeedPercent (IdLogin INT PRIMARY KEY, IdSendSpeedPercent 
 CREATE TABLE LoginDownLoadSpeedPercent (IdLogin INT PRIMARY KEY, IdLoginDownLoadSpeedPercent INT);
 
 -- Lookup lists. The settings screen stores a list's position as its id, so ids count from 0.
-INSERT INTO WebService VALUES (1, 'http://localhost:8080/SOLBELOR/SolbelorExternalInterface.svc', 1);
+-- The web service: the stand-in server on this machine (stubs/Server, Address http://127.0.0.1:8731/).
+INSERT INTO WebService VALUES (1, 'http://127.0.0.1:8731/SOLBELOR/SolbelorExternalInterface.svc', 1);
 INSERT INTO ConnectionMode VALUES (0, 'En línea'), (1, 'Alterna');
 INSERT INTO OperationSolbelor VALUES (0, 'Enviar y descargar'), (1, 'Solo enviar'), (2, 'Solo descargar');
 INSERT INTO ConnectionType VALUES (0, 'Módem 56 Kbps'), (1, 'RDSI 128 Kbps'), (2, 'ADSL 512 Kbps'), (3, 'ADSL 1 Mbps'), (4, 'ADSL 2 Mbps'), (5, 'Fibra 10 Mbps');
