@@ -72,13 +72,13 @@ namespace SOLBELOR.CommonLibrary
         PurgeProcess = 10,
         UpdateStatus = 11,
         NewBroadcastSOLBELOR = 12,
-        NewMessagesEvent = 13,
+        NewMessagesEvent = NewBroadcastSOLBELOR,
         ProcessingDownloadsEvent = 14,
         ExtractDownloadsEvent = 15,
-        OutputMessage = 16,
-        InputMessage = 17,
+        OutputMessage = Upload,
+        InputMessage = Download,
         SignRequest = 18,
-        SignResponse = 19
+        SignResponse = Sign
     }
 
     /// <summary>
