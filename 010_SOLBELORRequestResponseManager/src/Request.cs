@@ -6,8 +6,10 @@ namespace SOLBELOR.RequestResponseManager
     /// Base of every request message; each subclass is a separate data contract.
     /// </summary>
     [DataContract]
-    public class Request
+    public class Request : IExtensibleDataObject
     {
+        public ExtensionDataObject ExtensionData { get; set; }
+
         private ServiceCommonRequest servReq;
 
         /// <summary>
