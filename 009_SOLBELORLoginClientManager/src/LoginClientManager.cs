@@ -15,6 +15,7 @@ namespace SOLBELOR.LoginClientManager
 	using SOLBELOR.WCFErrorHandling;
 	using SOLBELOR.LoginCommon;
 	using SOLBELOR.WsClientLibrary.SolbelorExternalInterfaceClient;
+	using SOLBELOR.RequestResponseManager;
 
 	#endregion
 
@@ -201,7 +202,7 @@ namespace SOLBELOR.LoginClientManager
 			if (vResponse.IsError)
 				throw new Exception(vResponse.ErrorDescription);
 			
-			return vResponse.ApplicationList;
+			return vResponse.ApplicationList.ToArray();
 		}
 
 		/// <summary>

@@ -11,6 +11,8 @@ namespace SOLBELOR.CommonLibrary.AppConfiguration
         private string _Alias;
         private bool _Active;
 
+        public int IdApplication { get; set; }
+
         public string Application
         {
             get
