@@ -1,4 +1,9 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
 using System.Threading;
+using SOLBELOR.CommonLibrary;
 using SOLBELOR.CommonLibrary.ThreadManager;
 using SOLBELOR.CommonLibrary.ThreadManager.ThreadOnDemand;
 using Xunit;
@@ -7,6 +12,32 @@ namespace SOLBELOR.Tests
 {
     public class CoreTests
     {
+        private class IdleTask : Task
+        {
+            public IdleTask(EventManager em) : base(em, TaskTypeEnum.Send) { }
+            public override void Start() { }
+        }
+
+        [Fact]
+        public void RowActionsReachTheTaskAndItsChangesQueueForTheScreen()
+        {
+            var em = new EventManager(EventType.Send);
+            var task = new IdleTask(em);
+            task.RegisterDisplayObject();
+
+            em.UserChangeTaskExecution(task.TaskId, ProcessAction.PAUSE_PROCESS);
+            Assert.Equal(TaskState.PAUSED, task.TaskState);
+            DisplayObject row = Assert.Single(em.GetDisplayObjects());
+            Assert.Equal("En pausa", row.ShortText);
+            Assert.Equal(new[] { UpdateDisplay.UPDATE_SHORTTEXT_DESCRIPTION }, row.GetQueuedDisplayOperations().ToArray());
+            Assert.Empty(row.GetQueuedDisplayOperations());
+
+            task.RemoveDisplayObject();
+            Assert.True(row.MustBeRemoved);
+            em.RemoveDisplayObjectFromMemory(row.ObjectId);
+            Assert.Empty(em.GetDisplayObjects());
+        }
+
         [Fact]
         public void ThreadOnDemandRunsQueuedWorkToTheEnd()
         {
@@ -26,6 +57,60 @@ namespace SOLBELOR.Tests
             Assert.True(allFinished.WaitOne(20000));
             admin.Stop();
             Assert.Equal(works, executed);
+        }
+
+        private static SolbelorConfigModule NewModule(string root)
+        {
+            return new SolbelorConfigModule
+            {
+                ModuleName = "MOD", Application = "APP", RequestType = RequestType.Cliente, Root = root,
+                Out = "Out", OutErrors = "OutErrors", LogOut = Path.Combine(root, "Logs")
+            };
+        }
+
+        private static string NewRoot()
+        {
+            string root = Path.Combine(Path.GetTempPath(), "core-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(Path.Combine(root, "Out"));
+            return root;
+        }
+
+        [Fact]
+        public void CheckModuleReportsANewFileInTheWatchedFolderOnce()
+        {
+            string root = NewRoot();
+            var check = new CheckModule(NewModule(root), false, false, false, true);
+            string file = Path.Combine(root, "Out", "a.xml");
+            File.WriteAllText(file, "<a/>");
+
+            var found = new List<FileObject>();
+            for (int i = 0; i < 100 && found.Count == 0; i++, Thread.Sleep(100))
+                found.AddRange(check.GetFilesList());
+            Thread.Sleep(1500);
+            found.AddRange(check.GetFilesList());
+            check.Stop();
+            Directory.Delete(root, true);
+
+            FileObject fo = Assert.Single(found);
+            Assert.Equal(file, fo.FilePath);
+            Assert.Equal(CheckActionEnum.ToSend, fo.Action);
+            Assert.Equal("MOD", fo.ModuleName);
+        }
+
+        [Fact]
+        public void ModuleFolderPathsAreCreatedUnderTheRootAndNeverOverwrite()
+        {
+            string root = NewRoot();
+            var vcm = NewModule(root);
+            var pm = new PathManager("a.xml", vcm) { CreateDir = true, Rename = true };
+
+            string first = pm.ForOutError();
+            Assert.Equal(Path.Combine(root, "OutErrors", "a.xml"), first);
+            File.WriteAllText(first, "x");
+            Assert.Equal(Path.Combine(root, "OutErrors", "a_1.xml"), pm.ForOutError());
+            Assert.Equal(Path.Combine(root, "Logs", "a.xml"), pm.ForLogOut());
+            Assert.Equal(Path.Combine(root, "Out"), new PathManager(String.Empty, vcm).ForOut());
+            Directory.Delete(root, true);
         }
     }
 }
