@@ -93,7 +93,7 @@ namespace SOLBELOR.Tests
 
             FileObject fo = Assert.Single(found);
             Assert.Equal(file, fo.FilePath);
-            Assert.Equal(CheckActionEnum.ToSend, fo.Action);
+            Assert.Equal(CheckActionEnum.Signed, fo.Action);
             Assert.Equal("MOD", fo.ModuleName);
         }
 

@@ -34,6 +34,11 @@ namespace SOLBELOR.CommonLibrary
             return BuildPath(_vcm.OutSignature);
         }
 
+        public string ForIn()
+        {
+            return BuildPath(_vcm.In);
+        }
+
         public string ForInSignature()
         {
             return BuildPath(_vcm.InSignature);

@@ -538,10 +538,11 @@ namespace SOLBELOR.CommonLibrary
 
         public void CheckTaskState()
         {
-            // Only the worker recorded by SetThreadId blocks or throws here. Calls from
-            // user-action handlers pass straight through, so they never pause while holding the
-            // lock.
-            if (Thread.CurrentThread.ManagedThreadId == _myThreadId)
+            // Only the worker recorded by SetThreadId blocks or throws here, and only until a
+            // cancel has thrown once (the task is then inactive), so the clean-up after a cancel
+            // can report its state. Calls from user-action handlers pass straight through, so they
+            // never pause while holding the lock.
+            if (Thread.CurrentThread.ManagedThreadId == _myThreadId && Active)
             {
                 switch (this.TaskState)
                 {
