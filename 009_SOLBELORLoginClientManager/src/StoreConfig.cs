@@ -10,8 +10,9 @@ using SOLBELOR.DataAccessLayer;
 namespace SOLBELOR.LoginClientManager
 {
     /// <summary>
-    /// "Cargar Configuración": a configuration file is a DataSet written as XML and encrypted with
-    /// the default key and vector. DescifrarConfigFile decrypts it for DataSet.ReadXml; the method
+    /// "Cargar Configuración": a configuration file is a DataSet written as XML with its schema
+    /// (a column may be named as a table, e.g. Login.Application, which ReadXml can't infer) and
+    /// encrypted with the default key and vector. DescifrarConfigFile decrypts it for DataSet.ReadXml; the method
     /// named MethodInvoker, run on the "UpdateAccess" thread behind a progress dialog, writes its
     /// tables into the local database through DAAccessConfig. It waits for SetReadyToContinue,
     /// reports through the progress events and ends with NotifyWhenFinishEvent.
