@@ -17,6 +17,8 @@ using System.Linq;
 using System.Reflection;
 using SOLBELOR.DataAccessLayer;
 using SOLBELOR.CommonLibrary.AppConfiguration;
+using SOLBELOR.DataLayer;
+using SOLBELOR.RequestResponseManager;
 
 namespace SOLBELOR.ClientApp.Forms
 {
