@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Data.Common;
 using System.Diagnostics;
 using System.Net;
 using System.Net.Sockets;
@@ -105,6 +106,9 @@ namespace SOLBELOR.Tests
         /// </summary>
         private void StoreLogin(string url)
         {
+            // A database of its own, made afresh from the script (other tests store skins dated later).
+            DAAccessConfig.Close();
+            File.Delete(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, (string)new DbConnectionStringBuilder { ConnectionString = DADataAccessProperties.ConnectionAccess }["Data Source"]));
             DAAccessConfig.UpdateOrInsertTableApplication(IdApp, "PRUEBA", Status.Active, "PRUEBA");
             DAAccessConfig.ApplicationConfiguration_Insert(IdConfig, IdApp, Status.Active);
             DAAccessConfig.UpdateOrInsertTableClient("PRUEBA", IdLogin, "proceso", "P", "R", "clave", CryptoHelper.GetHashBuffer("clave"),
