@@ -40,14 +40,18 @@ namespace SOLBELOR.Tests
         {
             ServerRoot = Path.Combine(Root, "server");
             MakeCertificate();
-            string url = StartServer();
-            StoreLogin(url);
+            TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
+            probe.Start();
+            int port = ((IPEndPoint)probe.LocalEndpoint).Port;
+            probe.Stop();
+            StoreLogin("http://127.0.0.1:" + port + "/SolbelorExternalInterface.svc");
             StartProcess.Singleton.EventList.GetValue(EventType.NewMessagesEvent).NewMessages += m => { lock (Messages) Messages.AddRange(m); };
             // Waiting downloads, so the first poll of the server takes them all.
             PutOutbox("Solbelor", "recibido.xml", Pack(Encoding.UTF8.GetBytes("<?xml version=\"1.0\"?><a>recibido</a>"), true));
             PutOutbox("Message", "aviso.txt", Encoding.GetEncoding("ISO-8859-1").GetBytes("Aviso " + RunId).Compress());
             PutOutbox("Broadcast", "noticias.zip", Zip("noticia.txt", "contenido"));
             PutOutbox("Skin", "tema-20240101_1200.zip", Zip("fondo.Background", RunId));
+            StartServer(port);
         }
 
         public string Folder(string name)
@@ -77,12 +81,8 @@ namespace SOLBELOR.Tests
             }
         }
 
-        private string StartServer()
+        private void StartServer(int port)
         {
-            TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
-            probe.Start();
-            int port = ((IPEndPoint)probe.LocalEndpoint).Port;
-            probe.Stop();
             Directory.CreateDirectory(ServerRoot);
             File.WriteAllText(Path.Combine(ServerRoot, "version.txt"), "1.0.0.0");
             File.WriteAllText(Path.Combine(ServerRoot, "applications.xml"), "<applications><application id='" + IdApp + "' name='PRUEBA' alias='PRUEBA' /></applications>");
@@ -97,7 +97,6 @@ namespace SOLBELOR.Tests
             _server.StandardOutput.ReadLine();
             // Its log is read away, so that it never waits on a full pipe.
             new Thread(() => _server.StandardOutput.ReadToEnd()) { IsBackground = true }.Start();
-            return "http://127.0.0.1:" + port + "/SolbelorExternalInterface.svc";
         }
 
         /// <summary>
