@@ -59,7 +59,7 @@ namespace SOLBELOR.Tests
             Assert.Equal(works, executed);
         }
 
-        private static SolbelorConfigModule NewModule(string root)
+        internal static SolbelorConfigModule NewModule(string root)
         {
             return new SolbelorConfigModule
             {
@@ -68,7 +68,7 @@ namespace SOLBELOR.Tests
             };
         }
 
-        private static string NewRoot()
+        internal static string NewRoot()
         {
             string root = Path.Combine(Path.GetTempPath(), "core-" + Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(Path.Combine(root, "Out"));
@@ -111,6 +111,29 @@ namespace SOLBELOR.Tests
             Assert.Equal(Path.Combine(root, "Logs", "a.xml"), pm.ForLogOut());
             Assert.Equal(Path.Combine(root, "Out"), new PathManager(String.Empty, vcm).ForOut());
             Directory.Delete(root, true);
+        }
+    }
+
+    [Collection("Database")]
+    public class SequentialScanTests
+    {
+        [Fact]
+        public void AFileAlreadyInAWatchedFolderIsFoundUnderItsOwnName()
+        {
+            string root = CoreTests.NewRoot();
+            string file = Path.Combine(root, "Out", "Early.xml");
+            File.WriteAllText(file, "<a/>");
+            var check = new CheckModule(CoreTests.NewModule(root), false, false, false, true);
+            var scan = SOLBELOR.CommonLibrary.MejorasSolbelor.CheckAllMonitoredFolders.Singleton;
+            scan.Start();
+            var found = new List<FileObject>();
+            for (int i = 0; i < 50 && found.Count == 0; i++, Thread.Sleep(100))
+                found.AddRange(scan.GetNewFiles());
+            scan.Stop();
+            check.Stop();
+            Directory.Delete(root, true);
+
+            Assert.Equal(file, Assert.Single(found).FilePath);
         }
     }
 }

@@ -180,9 +180,9 @@ namespace SOLBELOR.CommonLibrary.MejorasSolbelor
                                     {
                                         fo = new FileObject();
                                         fo.Action = scd.Action;
-                                        // The stored path is upper-cased, so consumers receive the
-                                        // upper-case form, not the on-disk casing.
-                                        fo.FilePath = upperPath;
+                                        // Only the key is upper-cased; the path keeps its on-disk
+                                        // casing, which file systems that tell case apart need.
+                                        fo.FilePath = s;
                                         fo.AppName = scd.Vcm.Application;
                                         fo.ModuleName = scd.Vcm.ModuleName;
                                         fo.Vcm = scd.Vcm;
