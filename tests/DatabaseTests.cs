@@ -20,6 +20,7 @@ namespace SOLBELOR.Tests
         static DatabaseTests()
         {
             var builder = new DbConnectionStringBuilder { ConnectionString = DADataAccessProperties.ConnectionAccess };
+            DAAccessConfig.Close();
             File.Delete(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, (string)builder["Data Source"]));
         }
 
