@@ -1,3 +1,5 @@
+using System.Threading;
+
 namespace SOLBELOR.CommonLibrary
 {
 	/// <summary>
@@ -14,4 +16,46 @@ namespace SOLBELOR.CommonLibrary
 	/// Passes one categorized line for the user to read (an error, a warning or a plain message).
 	/// </summary>
 	public delegate void ShowMessagesDelegate(MessageType pMessageType, string pMessage);
+
+	/// <summary>
+	/// A worker that runs behind the progress dialog (frmLogActions): it waits for
+	/// SetReadyToContinue, reports through the progress events and ends with NotifyWhenFinishEvent.
+	/// </summary>
+	public abstract class ProgressWorker
+	{
+		/// <summary>
+		/// A plain delegate field, not an event: the settings screen also assigns it with '='.
+		/// </summary>
+		public ProgressDelegate ProgressEvent;
+		public event ShowMessagesDelegate ShowMessagesEvent;
+		public event ProgressMessageDelegate ProgressMessageEvent;
+		public event GenericCallMethodDelegate<bool> NotifyWhenFinishEvent;
+
+		protected readonly ManualResetEvent _readyToContinue = new ManualResetEvent(false);
+
+		public void SetReadyToContinue()
+		{
+			_readyToContinue.Set();
+		}
+
+		protected void OnProgress(int pPercent, string pMessage)
+		{
+			if (ProgressEvent != null)
+				ProgressEvent(pPercent);
+			if (ProgressMessageEvent != null)
+				ProgressMessageEvent(pPercent, pMessage);
+		}
+
+		protected void OnShowMessages(MessageType pMessageType, string pMessage)
+		{
+			if (ShowMessagesEvent != null)
+				ShowMessagesEvent(pMessageType, pMessage);
+		}
+
+		protected void OnNotifyWhenFinish(bool pOk)
+		{
+			if (NotifyWhenFinishEvent != null)
+				NotifyWhenFinishEvent(pOk);
+		}
+	}
 }

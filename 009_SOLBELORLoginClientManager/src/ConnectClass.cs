@@ -12,18 +12,9 @@ namespace SOLBELOR.LoginClientManager
     /// hands back the signed-in login, or null when it fails. ReLogin runs behind a progress
     /// dialog: it waits for SetReadyToContinue and ends with NotifyWhenFinishEvent.
     /// </summary>
-    public class ConnectClass
+    public class ConnectClass : ProgressWorker
     {
         public event GenericCallMethodDelegate<LoginHeader> ReturnLoginEvent;
-        /// <summary>
-        /// A plain delegate field, not an event: the screen also assigns it with '='.
-        /// </summary>
-        public ProgressDelegate ProgressEvent;
-        public event ShowMessagesDelegate ShowMessagesEvent;
-        public event ProgressMessageDelegate ProgressMessageEvent;
-        public event GenericCallMethodDelegate<bool> NotifyWhenFinishEvent;
-
-        private readonly ManualResetEvent _readyToContinue = new ManualResetEvent(false);
 
         /// <summary>
         /// The stored logins as last read; null when they could not be read.
@@ -31,11 +22,6 @@ namespace SOLBELOR.LoginClientManager
         public LoginHeaderList LoginHeaderList { get; private set; }
 
         public LoginHeader CurrentLogin { get; set; }
-
-        public void SetReadyToContinue()
-        {
-            _readyToContinue.Set();
-        }
 
         /// <summary>
         /// Runs without a dialog: the caller joins the thread.
@@ -126,26 +112,6 @@ namespace SOLBELOR.LoginClientManager
         {
             if (ReturnLoginEvent != null)
                 ReturnLoginEvent(pLogin);
-        }
-
-        private void OnProgress(int pPercent, string pMessage)
-        {
-            if (ProgressEvent != null)
-                ProgressEvent(pPercent);
-            if (ProgressMessageEvent != null)
-                ProgressMessageEvent(pPercent, pMessage);
-        }
-
-        private void OnShowMessages(MessageType pMessageType, string pMessage)
-        {
-            if (ShowMessagesEvent != null)
-                ShowMessagesEvent(pMessageType, pMessage);
-        }
-
-        private void OnNotifyWhenFinish(bool pOk)
-        {
-            if (NotifyWhenFinishEvent != null)
-                NotifyWhenFinishEvent(pOk);
         }
     }
 }

@@ -19,20 +19,8 @@ namespace SOLBELOR.LoginClientManager
     /// Each table of the file goes to the DAAccessConfig writer of the same data, its columns
     /// named as that writer's parameters (see Writers); tables the file lacks are left as they are.
     /// </summary>
-    public class StoreConfig
+    public class StoreConfig : ProgressWorker
     {
-        public event ProgressDelegate ProgressEvent;
-        public event ShowMessagesDelegate ShowMessagesEvent;
-        public event ProgressMessageDelegate ProgressMessageEvent;
-        public event GenericCallMethodDelegate<bool> NotifyWhenFinishEvent;
-
-        private readonly ManualResetEvent _readyToContinue = new ManualResetEvent(false);
-
-        public void SetReadyToContinue()
-        {
-            _readyToContinue.Set();
-        }
-
         public Stream DescifrarConfigFile(string pPath)
         {
             return new MemoryStream(File.ReadAllBytes(pPath).DecryptDefault());
@@ -155,26 +143,6 @@ namespace SOLBELOR.LoginClientManager
         {
             string value = Text(pRow, pColumn);
             return value.Length == 0 ? DateTime.Now : Convert.ToDateTime(value, CultureInfo.InvariantCulture);
-        }
-
-        private void OnProgress(int pPercent, string pMessage)
-        {
-            if (ProgressEvent != null)
-                ProgressEvent(pPercent);
-            if (ProgressMessageEvent != null)
-                ProgressMessageEvent(pPercent, pMessage);
-        }
-
-        private void OnShowMessages(MessageType pMessageType, string pMessage)
-        {
-            if (ShowMessagesEvent != null)
-                ShowMessagesEvent(pMessageType, pMessage);
-        }
-
-        private void OnNotifyWhenFinish(bool pLoaded)
-        {
-            if (NotifyWhenFinishEvent != null)
-                NotifyWhenFinishEvent(pLoaded);
         }
     }
 }

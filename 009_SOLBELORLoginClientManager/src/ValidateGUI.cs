@@ -18,15 +18,10 @@ namespace SOLBELOR.LoginClientManager
     /// ReturnLoginEvent; a refused one hands back null and stores nothing. Validate waits for
     /// SetReadyToContinue and ends with NotifyWhenFinishEvent(IsValidGUI).
     /// </summary>
-    public class ValidateGUI
+    public class ValidateGUI : ProgressWorker
     {
         public event GenericCallMethodDelegate<LoginHeader> ReturnLoginEvent;
-        public event ProgressDelegate ProgressEvent;
-        public event ShowMessagesDelegate ShowMessagesEvent;
-        public event ProgressMessageDelegate ProgressMessageEvent;
-        public event GenericCallMethodDelegate<bool> NotifyWhenFinishEvent;
 
-        private readonly ManualResetEvent _readyToContinue = new ManualResetEvent(false);
         /// <summary>
         /// The stored login the values belong to; null for a new user.
         /// </summary>
@@ -60,11 +55,6 @@ namespace SOLBELOR.LoginClientManager
         /// The result, final once NotifyWhenFinishEvent has been raised.
         /// </summary>
         public bool IsValidGUI { get; private set; }
-
-        public void SetReadyToContinue()
-        {
-            _readyToContinue.Set();
-        }
 
         public void Validate()
         {
@@ -239,26 +229,6 @@ namespace SOLBELOR.LoginClientManager
         {
             if (ReturnLoginEvent != null)
                 ReturnLoginEvent(pLogin);
-        }
-
-        private void OnProgress(int pPercent, string pMessage)
-        {
-            if (ProgressEvent != null)
-                ProgressEvent(pPercent);
-            if (ProgressMessageEvent != null)
-                ProgressMessageEvent(pPercent, pMessage);
-        }
-
-        private void OnShowMessages(MessageType pMessageType, string pMessage)
-        {
-            if (ShowMessagesEvent != null)
-                ShowMessagesEvent(pMessageType, pMessage);
-        }
-
-        private void OnNotifyWhenFinish(bool pOk)
-        {
-            if (NotifyWhenFinishEvent != null)
-                NotifyWhenFinishEvent(pOk);
         }
     }
 }
