@@ -15,7 +15,22 @@ namespace SOLBELOR.ClientApp
         {
             Application.EnableVisualStyles();
             Application.SetCompatibleTextRenderingDefault(false);
-            Application.Run(new SolbelorParent());
+
+            SolbelorParent parent = new SolbelorParent();
+            // The window signs in from its Shown handlers and may be closed before they return.
+            // Under Mono, Shown comes before the message loop starts, and the quit message of a
+            // closed main window gets lost (Application.DoEvents, which a Shown handler calls,
+            // takes it away), so the window is shown from the running loop and the loop is ended
+            // once it is idle after the window has gone.
+            EventHandler show = null;
+            show = delegate
+            {
+                Application.Idle -= show;
+                parent.Show();
+            };
+            parent.Disposed += delegate { Application.Idle += delegate { Application.ExitThread(); }; };
+            Application.Idle += show;
+            Application.Run(new ApplicationContext());
         }
     }
 }
