@@ -13,6 +13,9 @@ namespace SOLBELOR.ClientApp
         [STAThread]
         static void Main()
         {
+            // The window's thread calls the web service synchronously; under Mono a WinForms
+            // synchronization context there can take the reply's completion and never run it.
+            WindowsFormsSynchronizationContext.AutoInstall = false;
             Application.EnableVisualStyles();
             Application.SetCompatibleTextRenderingDefault(false);
 
