@@ -20,6 +20,7 @@ namespace SOLBELOR.Tests
     public class StandInServerFixture : IDisposable
     {
         public readonly string Url;
+        public readonly string Data;
         private readonly Process _server;
 
         public StandInServerFixture()
@@ -30,7 +31,7 @@ namespace SOLBELOR.Tests
             probe.Stop();
 
             string folder = Path.Combine(Path.GetTempPath(), "signin-tests-" + Guid.NewGuid().ToString("N"));
-            string data = Path.Combine(folder, "data");
+            string data = Data = Path.Combine(folder, "data");
             Directory.CreateDirectory(data);
             File.WriteAllText(Path.Combine(data, "applications.xml"),
                 "<applications><application id='1' name='SOLBELOR' alias='SOLBELOR' active='true' /></applications>");
@@ -40,7 +41,9 @@ namespace SOLBELOR.Tests
                 "<user id='72' login='luis' password='clave-luis' application='1' certificateSerialNumber='0A72' certificateValidUntil='2040-01-01'>" +
                 "<inbox id='720' name='LUIS01' key='k' vector='v' /></user>" +
                 "<user id='73' login='eva' password='clave-eva' application='1' certificateSerialNumber='0A73' certificateValidUntil='2040-01-01'>" +
-                "<inbox id='730' name='EVA01' key='k3' vector='v3' /></user></users>");
+                "<inbox id='730' name='EVA01' key='k3' vector='v3' /></user>" +
+                "<user id='74' login='raul' password='clave-raul' application='1' certificateSerialNumber='0A74' certificateValidUntil='2040-01-01'>" +
+                "<inbox id='740' name='RAUL01' key='k' vector='v' /></user></users>");
             Version client = typeof(LoginClientManager.LoginClientManager).Assembly.GetName().Version;
             File.WriteAllText(Path.Combine(data, "version.txt"), new Version(client.Major + 1, 0, 0, 0).ToString());
 
@@ -82,6 +85,7 @@ namespace SOLBELOR.Tests
         /// </summary>
         public void Dispose()
         {
+            LoginClientManager.LoginClientManager.Singleton.CurrentConnectionState = false;
             DAAccessConfig.Close();
         }
 
@@ -105,7 +109,14 @@ namespace SOLBELOR.Tests
         private LoginHeader SignIn(string login, string password, int idOperation = 0, string root = "/tmp/solbelor")
         {
             DownloadApplications();
-            LoginHeader current = CommonAccess.Singleton.GetLoginHeaderList().Values.FirstOrDefault(l => l.Login == login && l.Alias == "SOLBELOR");
+            LoginHeader current = Save(CommonAccess.Singleton.GetLoginHeaderList().Values.FirstOrDefault(l => l.Login == login && l.Alias == "SOLBELOR"),
+                login, password, idOperation, root);
+            return current == null ? null : ReLogin(current);
+        }
+
+        /// <summary>ValidateGUI with the screen's values for the login shown, then UpdateLogin.</summary>
+        private LoginHeader Save(LoginHeader current, string login, string password, int idOperation = 0, string root = "/tmp/solbelor")
+        {
             ValidateGUI validate = new ValidateGUI(current)
             {
                 Login = login, UserPassword = password, Alias = "SOLBELOR", IdWebService = 1, WebServicePath = _server.Url,
@@ -117,9 +128,12 @@ namespace SOLBELOR.Tests
             validate.SetReadyToContinue();
             validate.Validate();
             CommonAccess.Singleton.UpdateLogin(current);
-            if (current == null)
-                return null;
+            return current;
+        }
 
+        /// <summary>DoLogin's ConnectClass.ReLogin. Returns the signed-in login, or null.</summary>
+        private static LoginHeader ReLogin(LoginHeader current)
+        {
             ConnectClass connect = new ConnectClass() { CurrentLogin = current };
             connect.ReturnLoginEvent += l => current = l;
             connect.SetReadyToContinue();
@@ -180,6 +194,33 @@ namespace SOLBELOR.Tests
             LoginHeader stored = CommonAccess.Singleton.GetLoginHeaderList()[73];
             Assert.Equal(2, stored.IdOperationSolbelor);
             Assert.Equal("/tmp/otra", stored.Root);
+        }
+
+        /// <summary>
+        /// An inbox the server lists after the login was stored is chosen in "Casillero"
+        /// (UpdateLogin, then the sign-in again), then "Guardar" on the signed-in login: the session
+        /// uses that inbox and stays connected, and the inbox is stored as the last one, with the
+        /// configuration the skin looks up.
+        /// </summary>
+        [Fact]
+        public void ChosenInboxIsStoredAndSavingKeepsTheSessionConnected()
+        {
+            SignIn("raul", "clave-raul");
+            string users = Path.Combine(_server.Data, "users.xml");
+            File.WriteAllText(users, File.ReadAllText(users).Replace("name='RAUL01' key='k' vector='v' />", "name='RAUL01' key='k' vector='v' /><inbox id='741' name='RAUL02' key='k5' vector='v5' />"));
+            LoginHeader login = ReLogin(CommonAccess.Singleton.GetLoginHeaderList()[74]);
+            LoginClientManager.LoginClientManager.Singleton.CurrentConnectionState = true;
+
+            login.IdInbox = 741;
+            CommonAccess.Singleton.UpdateLogin(login);
+            login = ReLogin(login);
+            Assert.Equal("k5", login.Key);
+            Assert.Equal(741, CommonAccess.Singleton.GetLoginHeaderList()[74].IdInbox);
+            Assert.True(CommonAccess.Singleton.GetIdLoginConfig(741) > 0);
+
+            Assert.Equal(741, Save(login, "raul", "clave-raul").IdInbox);
+            Assert.True(LoginClientManager.LoginClientManager.Singleton.CurrentConnectionState);
+            Assert.Equal(741, CommonAccess.Singleton.GetLoginHeaderList()[74].IdInbox);
         }
 
         [Fact]

@@ -2,14 +2,16 @@ using System;
 using System.Linq;
 using System.Threading;
 using SOLBELOR.CommonLibrary;
+using SOLBELOR.DataAccessLayer;
+using SOLBELOR.DataLayer;
 using SOLBELOR.RequestResponseManager;
 
 namespace SOLBELOR.LoginClientManager
 {
     /// <summary>
     /// Signs the settings screen's login in, on a worker thread. LoadLogin reads the stored logins
-    /// and hands back the last one used; ReLogin signs CurrentLogin in against the service and
-    /// hands back the signed-in login, or null when it fails. ReLogin runs behind a progress
+    /// and hands back the last one used; ReLogin signs CurrentLogin in against the service, stores
+    /// the inboxes it lists and hands back the signed-in login, or null when it fails. ReLogin runs behind a progress
     /// dialog: it waits for SetReadyToContinue and ends with NotifyWhenFinishEvent.
     /// </summary>
     public class ConnectClass : ProgressWorker
@@ -59,7 +61,10 @@ namespace SOLBELOR.LoginClientManager
                 {
                     vSignedIn = LoginClientManager.Singleton.Login(vLogin);
                     if (vSignedIn)
+                    {
                         SelectInbox(vLogin);
+                        StoreInboxes(vLogin);
+                    }
                     else
                         OnShowMessages(MessageType.Error, LoginFailureText(LoginClientManager.Singleton.CurrentResponse));
                 }
@@ -98,6 +103,22 @@ namespace SOLBELOR.LoginClientManager
             pLogin.Inbox = vInbox.InboxName;
             pLogin.Key = vInbox.InboxKey;
             pLogin.Vector = vInbox.InboxVector;
+        }
+
+        /// <summary>
+        /// Stores the inboxes the service lists for the login, marking the selected one as the last
+        /// used, so the inbox chosen on the screen has its rows.
+        /// </summary>
+        internal static void StoreInboxes(LoginHeader pLogin)
+        {
+            if (pLogin.InboxList != null)
+                foreach (TableInboxVO vInbox in pLogin.InboxList)
+                {
+                    Status vStatus = vInbox.Active ? Status.Active : Status.Inactive;
+                    DAAccessConfig.UpdateOrInsertTableInbox(vInbox.IdInbox, vInbox.Inbox, vStatus, vInbox.Vector, vInbox.Key);
+                    DAAccessConfig.InboxConfiguration_Insert(pLogin.IdConfiguration, vInbox.IdInbox, vStatus);
+                    DAAccessConfig.LoginInbox_InsertUpdate(pLogin.IdLogin, vInbox.IdInbox, vStatus, vInbox.IdInbox == pLogin.IdInbox ? 1 : 0);
+                }
         }
 
         internal static string LoginFailureText(LoginResponse pResponse)

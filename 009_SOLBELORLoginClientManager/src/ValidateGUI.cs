@@ -13,7 +13,8 @@ namespace SOLBELOR.LoginClientManager
     /// <summary>
     /// Checks the settings screen's values on a worker thread behind a progress dialog and stores
     /// the login. In a connected mode the values are checked against the service: the connection
-    /// (which also measures the speeds), the user and password, the inboxes and the certificate.
+    /// (which also measures the speeds) unless the login is signed in, the user and password, the
+    /// inboxes and the certificate.
     /// A valid login is stored with its application and inboxes and handed back through
     /// ReturnLoginEvent; a refused one hands back null and stores nothing. Validate waits for
     /// SetReadyToContinue and ends with NotifyWhenFinishEvent(IsValidGUI).
@@ -154,11 +155,16 @@ namespace SOLBELOR.LoginClientManager
 
         private string CheckAgainstService(LoginHeader pLogin)
         {
-            OnProgress(20, "Probando la conexión con el web service y midiendo las velocidades");
-            if (LoginClientManager.Singleton.TestConnection(pLogin) != ConnectionStatus.Successful)
-                return "No hay conexión con el web service.";
-            OnShowMessages(MessageType.Information, String.Format("Velocidad de envío: {0} KB/s, de descarga: {1} KB/s.",
-                pLogin.UploadSpeed / TaskProperties.KiloBytes, pLogin.DownloadSpeed / TaskProperties.KiloBytes));
+            // TestConnection is for a login not signed in: it drops the connection state, so the
+            // signed-in login keeps its session and its measured speeds.
+            if (!LoginClientManager.Singleton.CurrentConnectionState)
+            {
+                OnProgress(20, "Probando la conexión con el web service y midiendo las velocidades");
+                if (LoginClientManager.Singleton.TestConnection(pLogin) != ConnectionStatus.Successful)
+                    return "No hay conexión con el web service.";
+                OnShowMessages(MessageType.Information, String.Format("Velocidad de envío: {0} KB/s, de descarga: {1} KB/s.",
+                    pLogin.UploadSpeed / TaskProperties.KiloBytes, pLogin.DownloadSpeed / TaskProperties.KiloBytes));
+            }
 
             OnProgress(45, "Validando el usuario y la clave");
             if (!LoginClientManager.Singleton.Login(pLogin))
@@ -193,8 +199,7 @@ namespace SOLBELOR.LoginClientManager
         }
 
         /// <summary>
-        /// Stores the login, links it to its application and stores its inboxes, marking the
-        /// selected one as the last used.
+        /// Stores the login, links it to its application and stores its inboxes (ConnectClass.StoreInboxes).
         /// </summary>
         private void Store(LoginHeader pLogin)
         {
@@ -214,15 +219,7 @@ namespace SOLBELOR.LoginClientManager
             DAAccessConfig.LoginConfiguration_Insert(pLogin.IdConfiguration, pLogin.IdLogin, Status.Active);
             DAAccessConfig.Login_UpdateIdConfiguration(pLogin.IdLogin, pLogin.IdConfiguration);
             DAAccessConfig.ApplicationConfiguration_Insert(pLogin.IdConfiguration, pLogin.IdApplication, Status.Active);
-
-            if (pLogin.InboxList != null)
-                foreach (TableInboxVO vInbox in pLogin.InboxList)
-                {
-                    Status vStatus = vInbox.Active ? Status.Active : Status.Inactive;
-                    DAAccessConfig.UpdateOrInsertTableInbox(vInbox.IdInbox, vInbox.Inbox, vStatus, vInbox.Vector, vInbox.Key);
-                    DAAccessConfig.InboxConfiguration_Insert(pLogin.IdConfiguration, vInbox.IdInbox, vStatus);
-                    DAAccessConfig.LoginInbox_InsertUpdate(pLogin.IdLogin, vInbox.IdInbox, vStatus, vInbox.IdInbox == pLogin.IdInbox ? 1 : 0);
-                }
+            ConnectClass.StoreInboxes(pLogin);
         }
 
         private void OnReturnLogin(LoginHeader pLogin)
