@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Threading;
+using SOLBELOR.ClientManager.Process;
 using SOLBELOR.CommonLibrary;
 using SOLBELOR.CommonLibrary.ThreadManager;
 using SOLBELOR.CommonLibrary.ThreadManager.ThreadOnDemand;
@@ -111,6 +112,29 @@ namespace SOLBELOR.Tests
             Assert.Equal(Path.Combine(root, "Logs", "a.xml"), pm.ForLogOut());
             Assert.Equal(Path.Combine(root, "Out"), new PathManager(String.Empty, vcm).ForOut());
             Directory.Delete(root, true);
+        }
+    }
+
+    /// <summary>
+    /// With the scans and processes that share CheckAllMonitoredFolders (the "Database" collection).
+    /// </summary>
+    [Collection("Database")]
+    public class FailedStartTests
+    {
+        /// <summary>
+        /// A module folder that doesn't exist fails the folder process's start after its
+        /// constructor started its thread pools; stopping it stops them all the same (and lets its
+        /// modules go), so the program can end.
+        /// </summary>
+        [Fact]
+        public void AFolderProcessWhoseStartFailedIsStoppedAllTheSame()
+        {
+            string root = Path.Combine(Path.GetTempPath(), "missing-" + Guid.NewGuid().ToString("N"));
+            var modules = new Dictionary<string, SolbelorConfigModule> { { "MOD|Out", CoreTests.NewModule(root) } };
+            var process = new CheckModuleFoldersProcess(new EventManagerList(), modules, false, false, false);
+            Assert.ThrowsAny<ArgumentException>(() => process.Start());
+            process.Stop();
+            Assert.Empty(modules);
         }
     }
 

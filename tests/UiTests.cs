@@ -121,7 +121,8 @@ namespace SOLBELOR.Tests
 
         /// <summary>
         /// "Cargar Configuración": the file is decrypted and read as SolbelorParent.SelectFile does,
-        /// and the "UpdateAccess" worker writes it into the local database once released.
+        /// and the "UpdateAccess" worker writes it into the local database once released. A
+        /// configuration is loaded again whenever it changes, so the same file loads twice.
         /// </summary>
         [Fact]
         public void EncryptedConfigurationFileLoadsIntoTheLocalDatabase()
@@ -135,6 +136,10 @@ namespace SOLBELOR.Tests
             Row(config, "Inbox", "IdInbox", "32", "Inbox", "BUZON32", "Key", "k", "Vector", "v");
             Row(config, "InboxConfiguration", "IdLoginConfig", "310", "IdInbox", "32");
             Row(config, "LoginInbox", "IdLogin", "131", "IdInbox", "32", "IsLastInbox", "1");
+            Row(config, "Connection", "IdConnection", "33", "ConnectionType", "Fibra");
+            Row(config, "Autentication", "IdAutentication", "34", "Autentication", "NTLM");
+            Row(config, "FileExtensionValidator", "IdFileExtension", "35", "IdValidator", "36");
+            Row(config, "FileExtensionValidator", "IdFileExtension", "35", "IdValidator", "37");
             string file = Path.GetTempFileName();
             using (MemoryStream xml = new MemoryStream())
             {
@@ -142,24 +147,29 @@ namespace SOLBELOR.Tests
                 File.WriteAllBytes(file, xml.ToArray().EncryptDefault());
             }
 
-            StoreConfig store = new StoreConfig();
-            bool? loaded = null;
-            store.NotifyWhenFinishEvent += ok => loaded = ok;
-            DataSet read = new DataSet("Config");
-            read.ReadXml(store.DescifrarConfigFile(file));
-            Thread worker = new Thread(store.MethodInvoker);
-            worker.Start(new object[] { new LoginHeader { IdLogin = 131 }, read });
-            Assert.False(worker.Join(300));
-            store.SetReadyToContinue();
-            Assert.True(worker.Join(30000));
+            for (int load = 0; load < 2; load++)
+            {
+                StoreConfig store = new StoreConfig();
+                bool? loaded = null;
+                store.NotifyWhenFinishEvent += ok => loaded = ok;
+                DataSet read = new DataSet("Config");
+                read.ReadXml(store.DescifrarConfigFile(file));
+                Thread worker = new Thread(store.MethodInvoker);
+                worker.Start(new object[] { new LoginHeader { IdLogin = 131 }, read });
+                Assert.False(worker.Join(300));
+                store.SetReadyToContinue();
+                Assert.True(worker.Join(30000));
+                Assert.True(loaded);
+            }
             File.Delete(file);
 
-            Assert.True(loaded);
             DataRow login = DAAccessConfig.SelectTableClientALL().Tables["Login"].Select("IdLogin = 131").Single();
             Assert.Equal(new object[] { "Aplicación 31", 310, "/tmp/raiz31" }, new object[] { login["Alias"], Convert.ToInt32(login["IdConfiguration"]), login["Root"] });
             var inbox = DAAccessConfig.SelectInTableInbox(131).Single();
             Assert.True(inbox.IsLastInbox && inbox.Inbox == "BUZON32" && inbox.Key == "k");
             Assert.Equal(DateTime.Today, DAAccessConfig.ConfigControl_SelectMaxDate(131).Date);
+            Assert.Equal("Fibra", DAAccessConfig.SelectInTableWebConnection().Tables[0].Select("IdConnection = 33").Single()["ConnectionType"]);
+            Assert.Equal("NTLM", DAAccessConfig.SelectInTableWebAutentication().Tables[0].Select("IdAutentication = 34").Single()["Autentication"]);
         }
 
         /// <summary>

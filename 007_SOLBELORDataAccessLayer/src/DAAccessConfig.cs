@@ -2464,7 +2464,7 @@ namespace SOLBELOR.DataAccessLayer
                     int count = 0;
                     if (DT.Tables[0].Rows.Count > 0)
                     {
-                        sCommand = "usp_WebService_Update";
+                        sCommand = "usp_Connection_Update";
 
                         OleDbCommand Oleic1 = new OleDbCommand(sCommand, conw.Connection);
                         Oleic1.CommandType = CommandType.StoredProcedure;
@@ -2477,7 +2477,7 @@ namespace SOLBELOR.DataAccessLayer
                     }
                     else
                     {
-                        sCommand = "usp_WebService_Insert";
+                        sCommand = "usp_Connection_Insert";
 
                         OleDbCommand Oleic1 = new OleDbCommand(sCommand, conw.Connection);
                         Oleic1.CommandType = CommandType.StoredProcedure;
@@ -2551,7 +2551,7 @@ namespace SOLBELOR.DataAccessLayer
                 {
                     OpenConnection(conw);
                     string sCommand = string.Empty;
-                    sCommand = "usp_Connection_Select";
+                    sCommand = "usp_Autentication_Select";
 
                     OleDbCommand Oleic = new OleDbCommand(sCommand, conw.Connection);
                     Oleic.CommandType = CommandType.StoredProcedure;

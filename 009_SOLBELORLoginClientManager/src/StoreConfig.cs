@@ -100,6 +100,8 @@ namespace SOLBELOR.LoginClientManager
             Add(w, "ConnectionConfiguration", r => DAAccessConfig.UpdateConnectionConfig(Int(r, "IdLoginConfig"), Int(r, "IdConnection")));
             Add(w, "OperationSolbelorConfiguration", r => DAAccessConfig.OperationSolbelorConfiguration_Insert(Int(r, "IdLoginConfig"), Int(r, "IdOperationSolbelor")));
             Add(w, "FileExtensionConfiguration", r => DAAccessConfig.FileExtensionConfiguration(Int(r, "IdModule"), Int(r, "IdFileExtension"), Flag(r, "Active")));
+            // An extension's validators are removed before the file's set is added again.
+            Add(w, "FileExtensionValidator", r => DAAccessConfig.FileExtensionValidatorDelete(Int(r, "IdFileExtension")));
             Add(w, "FileExtensionValidator", r => DAAccessConfig.FileExtensionValidator(Int(r, "IdFileExtension"), Int(r, "IdValidator")));
             Add(w, "ModuleValidator", r => DAAccessConfig.ModuleFileExtensionValidator_Insert(Int(r, "IdModule"), Int(r, "IdFileExtension"), Int(r, "IdValidator")));
             Add(w, "ModuleParameter", r => DAAccessConfig.ModuleParameter_Insert(Int(r, "IdParameter"), Int(r, "IdModule"), Text(r, "Value"), Flag(r, "Active")));

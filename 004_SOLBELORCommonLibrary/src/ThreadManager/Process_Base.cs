@@ -6,7 +6,8 @@ namespace SOLBELOR.CommonLibrary.ThreadManager
     /// <summary>
     /// A background process: Start prepares it and calls InternalStart, which runs ProcessLoop on
     /// its own thread every WaitMS milliseconds until Stop. Stop wakes the loop, which then calls
-    /// OnStop, and returns once the loop's thread has ended.
+    /// OnStop, and returns once the loop's thread has ended; with no loop running (a start that
+    /// failed before it), Stop calls OnStop itself.
     /// </summary>
     public abstract class Process_Base
     {
@@ -58,7 +59,9 @@ namespace SOLBELOR.CommonLibrary.ThreadManager
                 _continue = false;
                 _waitHandle.Set();
             }
-            if (ownThread != null && ownThread != Thread.CurrentThread)
+            if (ownThread == null)
+                OnStop();
+            else if (ownThread != Thread.CurrentThread)
                 ownThread.Join();
         }
 

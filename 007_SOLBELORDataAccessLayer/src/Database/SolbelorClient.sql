@@ -181,9 +181,12 @@ INSERT INTO SavedQuery VALUES ('usp_ConnectionMode_SelectAll', '', 'SELECT IdCon
 INSERT INTO SavedQuery VALUES ('usp_ConnectionType_SelectAll', '', 'SELECT IdConnectionType, ConnectionType FROM ConnectionType ORDER BY IdConnectionType');
 INSERT INTO SavedQuery VALUES ('usp_Connection_SelectAll', '', 'SELECT IdConnection, ConnectionType FROM Connection ORDER BY IdConnection');
 INSERT INTO SavedQuery VALUES ('usp_Connection_Select', 'IdConnection', 'SELECT * FROM Connection WHERE IdConnection = @IdConnection');
+INSERT INTO SavedQuery VALUES ('usp_Connection_Insert', 'IdConnection,ConnectionType', 'INSERT INTO Connection (IdConnection, ConnectionType) VALUES (@IdConnection, @ConnectionType)');
+INSERT INTO SavedQuery VALUES ('usp_Connection_Update', 'IdConnection,ConnectionType', 'UPDATE Connection SET ConnectionType = @ConnectionType WHERE IdConnection = @IdConnection');
 INSERT INTO SavedQuery VALUES ('usp_Connection_SelectByLoginConfig', 'IdLoginConfig', 'SELECT c.IdConnection, c.ConnectionType FROM Connection c INNER JOIN ConnectionConfiguration cc ON cc.IdConnection = c.IdConnection WHERE cc.IdLoginConfig = @IdLoginConfig');
 INSERT INTO SavedQuery VALUES ('usp_ConnectionConfig_Update', 'IdConnection,IdLoginConfig', 'UPDATE ConnectionConfiguration SET IdConnection = @IdConnection WHERE IdLoginConfig = @IdLoginConfig');
 INSERT INTO SavedQuery VALUES ('usp_Autentication_SelectAll', '', 'SELECT IdAutentication, Autentication FROM Autentication ORDER BY IdAutentication');
+INSERT INTO SavedQuery VALUES ('usp_Autentication_Select', 'IdAutentication', 'SELECT * FROM Autentication WHERE IdAutentication = @IdAutentication');
 INSERT INTO SavedQuery VALUES ('usp_Autentication_Insert', 'IdAutentication,Autentication', 'INSERT INTO Autentication (IdAutentication, Autentication) VALUES (@IdAutentication, @Autentication)');
 INSERT INTO SavedQuery VALUES ('usp_Autentication_Update', 'IdAutentication,Autentication', 'UPDATE Autentication SET Autentication = @Autentication WHERE IdAutentication = @IdAutentication');
 
