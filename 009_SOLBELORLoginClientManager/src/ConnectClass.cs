@@ -11,8 +11,8 @@ namespace SOLBELOR.LoginClientManager
     /// <summary>
     /// Signs the settings screen's login in, on a worker thread. LoadLogin reads the stored logins
     /// and hands back the last one used; ReLogin signs CurrentLogin in against the service, stores
-    /// the inboxes it lists and hands back the signed-in login, or null when it fails. ReLogin runs behind a progress
-    /// dialog: it waits for SetReadyToContinue and ends with NotifyWhenFinishEvent.
+    /// the inboxes it lists and hands back the signed-in login, or null when it fails. ReLogin runs
+    /// behind a progress dialog: it waits for SetReadyToContinue and ends with NotifyWhenFinishEvent.
     /// </summary>
     public class ConnectClass : ProgressWorker
     {

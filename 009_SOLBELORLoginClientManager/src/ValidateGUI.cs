@@ -199,7 +199,8 @@ namespace SOLBELOR.LoginClientManager
         }
 
         /// <summary>
-        /// Stores the login, links it to its application and stores its inboxes (ConnectClass.StoreInboxes).
+        /// Stores the login, links it to its application and stores its inboxes
+        /// (ConnectClass.StoreInboxes).
         /// </summary>
         private void Store(LoginHeader pLogin)
         {
