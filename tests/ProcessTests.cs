@@ -63,12 +63,24 @@ namespace SOLBELOR.Tests
         {
             string dir = Path.Combine(Root, "cert");
             Directory.CreateDirectory(dir);
-            Run("openssl", "req -x509 -newkey rsa:2048 -nodes -keyout k.pem -out c.pem -days 30 -subj /CN=SolbelorTest", dir);
-            Run("openssl", "x509 -in c.pem -outform DER -out c.cer", dir);
-            Run("openssl", "pkcs12 -export -in c.pem -inkey k.pem -out c.pfx -passout pass:x -keypbe PBE-SHA1-3DES -certpbe PBE-SHA1-3DES -macalg sha1", dir);
-            Run("certmgr", "-add -c My c.cer", dir);
-            Run("certmgr", "-importKey -c -p x My c.pfx", dir);
-            Certificate = new X509Certificate2(Path.Combine(dir, "c.cer"));
+            // Mono's store hands on no private key with a value that begins with a zero byte (about
+            // one key in thirty), so such a key is made again.
+            while (true)
+            {
+                Run("openssl", "req -x509 -newkey rsa:2048 -nodes -keyout k.pem -out c.pem -days 30 -subj /CN=SolbelorTest", dir);
+                Run("openssl", "x509 -in c.pem -outform DER -out c.cer", dir);
+                Run("openssl", "pkcs12 -export -in c.pem -inkey k.pem -out c.pfx -passout pass:x -keypbe PBE-SHA1-3DES -certpbe PBE-SHA1-3DES -macalg sha1", dir);
+                Run("certmgr", "-add -c My c.cer", dir);
+                Run("certmgr", "-importKey -c -p x My c.pfx", dir);
+                Certificate = new X509Certificate2(Path.Combine(dir, "c.cer"));
+                using (X509Store store = new X509Store(StoreName.My, StoreLocation.CurrentUser))
+                {
+                    store.Open(OpenFlags.ReadWrite);
+                    if (store.Certificates.Find(X509FindType.FindByThumbprint, Certificate.Thumbprint, false)[0].HasPrivateKey)
+                        return;
+                    store.Remove(Certificate);
+                }
+            }
         }
 
         private static void Run(string file, string args, string dir)
