@@ -16,6 +16,7 @@ namespace SOLBELOR.LoginClientManager
 	using SOLBELOR.LoginCommon;
 	using SOLBELOR.WsClientLibrary.SolbelorExternalInterfaceClient;
 	using SOLBELOR.RequestResponseManager;
+	using LoginResult = SOLBELOR.CommonLibrary.LoginResult;
 
 	#endregion
 
