@@ -9,7 +9,9 @@ using System.Text;
 using System.Threading;
 using System.Windows.Forms;
 using System.Xml;
+using SOLBELOR.ClientApp;
 using SOLBELOR.ClientApp.Forms;
+using SOLBELOR.ClientManager.Process;
 using SOLBELOR.CommonLibrary;
 using SOLBELOR.DataAccessLayer;
 using SOLBELOR.LoginClientManager;
@@ -44,6 +46,26 @@ namespace SOLBELOR.Tests
                 Assert.Equal(DAAccessConfig.PercentageSpeed_SelectAll().Tables[0].Rows.Count, Combo(config, "cmbSendSpeed").Items.Count);
                 Assert.Equal(DAAccessConfig.SelectInTableWebServiceActive().Tables[0].Rows[0]["WebService"], Combo(config, "cmbWebService").Text);
                 Assert.Equal(2, Combo(config, "cmbConnectionMode").Items.Count);
+            }));
+        }
+
+        /// <summary>
+        /// A message that arrives while signed in (registered and let go at once, as MessageTask
+        /// does) is listed on "Mensajes y alertas", even when the hidden BROADCAST screen refreshes
+        /// first.
+        /// </summary>
+        [Fact]
+        public void ArrivingMessageIsListedOnTheMessagesScreen()
+        {
+            InOwnDomain(NewFolder(), () => OnMainWindow(parent =>
+            {
+                EventManager messages = StartProcess.Singleton.EventList.GetValue(EventType.NewMessagesEvent);
+                messages.RegisterDisplayObject(new DisplayObject("aviso", messages) { Title = "Aviso", ShortText = "hoy" });
+                messages.RemoveDisplayObject("aviso");
+                foreach (string screen in new[] { "BROADCAST", "MENSAJES" })
+                    typeof(SolbelorForm).GetMethod("UpdateDisplayLoop", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(parent.FormDict[screen], null);
+                ListView list = (ListView)parent.FormDict["MENSAJES"].Controls.Find("lvwMessages", true).Single();
+                Assert.Equal("Aviso", list.Items["aviso"].SubItems[1].Text);
             }));
         }
 
