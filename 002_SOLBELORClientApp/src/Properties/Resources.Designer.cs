@@ -23,12 +23,6 @@ namespace SOLBELOR.ClientApp.Properties
             }
         }
 
-        internal static global::System.Globalization.CultureInfo Culture
-        {
-            get { return resourceCulture; }
-            set { resourceCulture = value; }
-        }
-
         internal static global::System.Drawing.Bitmap Info
         {
             get { return ((global::System.Drawing.Bitmap)(ResourceManager.GetObject("Info", resourceCulture))); }

@@ -9,10 +9,6 @@ namespace SOLBELOR.LoginCommon
     [Serializable]
     public class LoginException : Exception
     {
-        public LoginException() { }
-
-        public LoginException(string pMessage) : base(pMessage) { }
-
         public LoginException(string pMessage, Exception pInner) : base(pMessage, pInner) { }
 
         protected LoginException(SerializationInfo pInfo, StreamingContext pContext) : base(pInfo, pContext) { }

@@ -11,12 +11,6 @@ namespace SOLBELOR.LoginCommon
     [Serializable]
     public class SessionException : Exception
     {
-        public SessionException() { }
-
-        public SessionException(string pMessage) : base(pMessage) { }
-
-        public SessionException(string pMessage, Exception pInner) : base(pMessage, pInner) { }
-
         protected SessionException(SerializationInfo pInfo, StreamingContext pContext) : base(pInfo, pContext) { }
     }
 }

@@ -29,11 +29,6 @@ namespace SOLBELOR.CommonLibrary
                 _current = new SOLBELOR_FileOperations_Memory(fs, fileName, id);
         }
 
-        public SOLBELOR_FileOperations_Base Current
-        {
-            get { return _current; }
-        }
-
         public FileStream Filestream
         {
             get { return _current.Filestream; }
@@ -45,19 +40,9 @@ namespace SOLBELOR.CommonLibrary
             get { return _current.Length; }
         }
 
-        public bool HasSignMethod
-        {
-            get { return _current.HasSignMethod; }
-        }
-
-        public bool isXML() { return _current.isXML(); }
         public void SetSighMethod() { _current.SetSighMethod(); }
-        public void SetSighMethod(X509Certificate2 cert) { _current.SetSighMethod(cert); }
         public byte[] ReadAll() { return _current.ReadAll(); }
-        public Stream GetCurrent() { return _current.GetCurrent(); }
         public SafeStream GetCurrentSafeStream() { return _current.GetCurrentSafeStream(); }
-        public void WriteFromStream(Stream st) { _current.WriteFromStream(st); }
-        public void WriteByteArray(byte[] data) { _current.WriteByteArray(data); }
         public void CopyToFileStream(FileStream output) { _current.CopyToFileStream(output); }
         public void EncryptFile(string pKey, string pVector) { _current.EncryptFile(pKey, pVector); }
         public void DecryptFile(string pKey, string pVector) { _current.DecryptFile(pKey, pVector); }
