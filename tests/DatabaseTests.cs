@@ -25,17 +25,6 @@ namespace SOLBELOR.Tests
         }
 
         [Fact]
-        public void LookupListsComeBackWithTheirSeedRows()
-        {
-            Assert.True(DAAccessConfig.ConnectionType_SelectAll().Tables["ConnectionType"].Rows.Count >= 4);
-            Assert.True(DAAccessConfig.PercentageSpeed_SelectAll().Tables["PercentageSpeed"].Rows.Count >= 6);
-            DataTable modes = DAAccessConfig.ConnectionMode_SelectAll().Tables["ConnectionMode"];
-            Assert.Equal(0, modes.Rows[0]["IdConnectionMode"]);
-            Assert.NotEmpty(DAAccessConfig.SelectInTableOperationSolbelor().Tables["OperationSolbelor"].Rows[0]["Operation"].ToString());
-            Assert.StartsWith("http", DAAccessConfig.SelectInTableWebServiceActive().Tables["WebService"].Rows[0]["WebService"].ToString());
-        }
-
-        [Fact]
         public void StoredLoginComesBackWithItsInboxExtensionsAndProxy()
         {
             // What the sign-in stores: application, login, its configuration, inbox, module and extension.

@@ -65,8 +65,7 @@ namespace SOLBELOR.Tests
         {
             using (var ms = new MemoryStream())
             {
-                ops.GetCurrent().Seek(0, SeekOrigin.Begin);
-                ops.GetCurrent().CopyTo(ms);
+                ops.GetCurrentSafeStream().CopyTo(ms);
                 return ms.ToArray();
             }
         }
@@ -94,9 +93,9 @@ namespace SOLBELOR.Tests
         }
 
         [Theory]
-        [InlineData(false, 1000)]
-        [InlineData(true, 2000000)]
-        public void TamperedSignedFileIsRefused(bool xml, int size)
+        [InlineData(false, 1000, "El SMIME no es valido")]
+        [InlineData(true, 2000000, "El archivo no es un XML Signed valido")]
+        public void TamperedSignedFileIsRefused(bool xml, int size, string refusal)
         {
             var signing = Open(xml ? "file.xml" : "file.txt", Content(xml, size));
             signing.SetSighMethod();
@@ -108,9 +107,11 @@ namespace SOLBELOR.Tests
             int at = signedData.Length * 2 / 3;
             while (!char.IsLetter((char)signedData[at])) at++;
             signedData[at] = (byte)(signedData[at] == 'A' ? 'B' : 'A');
-            var tampered = Open("tampered", signedData);
+            // Received compressed, as a download decompresses it before the check.
+            var tampered = Open("tampered", signedData.Compress());
+            tampered.DecompressFile();
             tampered.SetSighMethod();
-            Assert.ThrowsAny<Exception>(() => tampered.UnsignFile());
+            Assert.Equal(refusal, Assert.ThrowsAny<Exception>(() => tampered.UnsignFile()).InnerException.Message);
         }
 
         private static byte[] Content(bool xml, int size)
