@@ -596,10 +596,10 @@ namespace SOLBELOR.DataAccessLayer
                     {
                         _command.CommandType = CommandType.StoredProcedure;
                         _command.Parameters.AddWithValue("@pFileStatus", (int)pFileStatus);
-                        // FileType.Unknown and RequestType.NotSet are mapped to null rather than
+                        // FileType.Any and RequestType.None are mapped to null rather than
                         // to their enum values.
-                        _command.Parameters.AddWithValue("@pFileType", (pFileType == FileType.Unknown) ? null : (int?)pFileType);
-                        _command.Parameters.AddWithValue("@pRequestType", (pRequestType == RequestType.NotSet) ? null : ((char)pRequestType).ToString());
+                        _command.Parameters.AddWithValue("@pFileType", (pFileType == FileType.Any) ? null : (int?)pFileType);
+                        _command.Parameters.AddWithValue("@pRequestType", (pRequestType == RequestType.None) ? null : ((char)pRequestType).ToString());
                         // Row limiting is done by the procedure; this method keeps every row it
                         // receives.
                         _command.Parameters.AddWithValue("@pFilesToDownload", pFilesToDownload);

@@ -2,7 +2,6 @@ using System;
 using System.Data;
 using System.Data.SqlClient;
 using SOLBELOR.CommonLibrary;
-using SOLBELOR.RequestResponseManager.RequestData;
 
 namespace SOLBELOR.DataAccessLayer
 {

@@ -4,7 +4,6 @@ using System.Data.SqlClient;
 using System.Linq;
 using SOLBELOR.CommonLibrary;
 using SOLBELOR.CommonLibrary.AppConfiguration;
-using SOLBELOR.RequestResponseManager.RequestData;
 
 
 
