@@ -359,7 +359,9 @@ namespace SOLBELOR.StandInServer
                             string source = file.Substring(outbox.Length).TrimStart(Path.DirectorySeparatorChar);
                             if (entries.Any(d => (string)d.Attribute("source") == source))
                                 continue;
-                            long id = downloads.Elements("download").Select(d => (long)d.Attribute("id")).DefaultIfEmpty(0).Max() + 1;
+                            // No id is given twice, as a server's table would not: the last one stays on the root.
+                            long id = (long?)downloads.Attribute("lastId") + 1 ?? 1;
+                            downloads.SetAttributeValue("lastId", id);
                             XElement entry = new XElement("download",
                                 new XAttribute("id", id),
                                 new XAttribute("fileHeader", Guid.NewGuid()),
