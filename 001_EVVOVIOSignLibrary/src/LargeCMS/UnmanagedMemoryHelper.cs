@@ -25,9 +25,12 @@ public class UnmanagedMemoryHelper : IDisposable {
 
 
     /// <summary>
-    /// Empties the recorded pointer list.
+    /// Frees every recorded pointer and empties the list.
     /// </summary>
     public void Dispose() {
+        foreach (var handle in _allHandles) {
+            Marshal.FreeHGlobal(handle);
+        }
         _allHandles.Clear();
     }
 }
