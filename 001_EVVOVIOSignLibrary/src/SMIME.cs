@@ -178,7 +178,7 @@ namespace EVVOVIO.SignLibrary
             _sh.Detached = false;
             byte[] signMsgBuffer = _sh.SignData();
 
-            ContentType mimeType2 = new System.Net.Mime.ContentType( "application/pkcs7-mime; smime-type=enveloped-data;name=smime.p7s; content-disposition=attachment; fileName=smime.p7s;" );
+            ContentType mimeType2 = new System.Net.Mime.ContentType( "application/pkcs7-mime; smime-type=signed-data;name=smime.p7s; content-disposition=attachment; fileName=smime.p7s;" );
 
             AlternateView view2 = new AlternateView( new MemoryStream( signMsgBuffer ), mimeType2 );
 
