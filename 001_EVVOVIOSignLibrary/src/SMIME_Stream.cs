@@ -174,7 +174,7 @@ namespace EVVOVIO.SignLibrary
                     _sh.SignData("smime.p7s", tui.FS, tuo.FS);
 
                     tuo.FS.Seek(0, SeekOrigin.Begin);
-                    ContentType ctsend = new ContentType(@"application/pkcs7-mime; smime-type=enveloped-data;name=smime.p7s; content-disposition=attachment; fileName=smime.p7s;");
+                    ContentType ctsend = new ContentType(@"application/pkcs7-mime; smime-type=signed-data;name=smime.p7s; content-disposition=attachment; fileName=smime.p7s;");
                     AlternateView aw = new AlternateView(tuo.FS, ctsend);
                     _mm.AlternateViews.Add(aw);
                     _mm.Subject = this._subject;
@@ -380,6 +380,8 @@ namespace EVVOVIO.SignLibrary
                                 throw new Exception("El archivo contenido en la firma del S/MIME no contiene formato Base64");
                             }
 
+                            tuo.Dispose();
+                            tuo = null;
                             this._locked = true;
                             _loadedAttachment = new FileAttachment_Stream("attached_file", b64decoded.FS);
                             return true;
