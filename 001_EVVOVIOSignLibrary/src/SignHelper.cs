@@ -85,6 +85,7 @@ namespace EVVOVIO.SignLibrary
                     // False makes the signer's certificate required rather than prompting the user
                     // to choose one.
                     _currentSignedCMS.ComputeSignature(cmsSigner, false);
+                    sData._isNew = false;
                 }
             }
         }
@@ -154,17 +155,18 @@ namespace EVVOVIO.SignLibrary
                 sData.Cert = sInfo.Certificate;
 
                 _signers.Add(sData);
+                timeFound = false;
 
-                // The document name is taken from the first signer that carries one; later signers
-                // are scanned only until then.
-                if (namefound == false)
+                // The document name is taken from the first signer that carries one; every signer
+                // is scanned for its own signing time.
+                if (namefound == false || timeFound == false)
                 {
 
                     foreach (var attrib in sInfo.SignedAttributes)
                     {
                         foreach (var val in attrib.Values)
                         {
-                            if (typeof(Pkcs9DocumentName).IsAssignableFrom(val.GetType()))
+                            if (namefound == false && typeof(Pkcs9DocumentName).IsAssignableFrom(val.GetType()))
                             {
                                 Pkcs9DocumentName fName = (Pkcs9DocumentName)val;
                                 namefound = true;
