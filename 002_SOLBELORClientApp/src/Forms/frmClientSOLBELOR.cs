@@ -404,7 +404,8 @@ namespace SOLBELOR.ClientApp.Forms
             try
             {
                 this.GetLoginIfExist();
-                ValidateFormInfo();
+                if (!ValidateFormInfo())
+                    return;
                 CommonAccess.Singleton.UpdateLogin(CurrentLogin);
                 DoLogin();
             }
