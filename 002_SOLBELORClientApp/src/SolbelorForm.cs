@@ -114,6 +114,16 @@ namespace SOLBELOR.ClientApp
         }
 
         /// <summary>
+        /// Releases the components, including the display timer.
+        /// </summary>
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing && components != null)
+                components.Dispose();
+            base.Dispose(disposing);
+        }
+
+        /// <summary>
         /// Initializes the component.
         /// </summary>
         private void InitializeComponent()
