@@ -99,7 +99,7 @@ namespace SOLBELOR.ClientManager.Process
             }
 
             // Only after the last retry is the task moved to the error area.
-            if (RetryCounter == 0)
+            if (RetryCounter == 0 && TaskState != TaskState.TaskCompleted)
             {
                 MoveToErrors(TaskType, Vcm);
             }
