@@ -229,6 +229,8 @@ namespace SOLBELOR.ClientManager.Process
                                     Info("Se crea tarea {0}.", key);
 
                                     GetModuleAndTask(pf, out vcm, out tmpTask);
+                                    if (tmpTask == null)
+                                        continue;
                                     var wrk = new Task_WorkItemWrapper<DownloadTask>(tmpTask);
                                     wrk.Id = key;
                                     _works.Add(key, wrk);
