@@ -335,6 +335,8 @@ namespace SOLBELOR.ClientManager.Process
                     ChangeStateText(MessageType.Information, TaskState, new Exception("Archivo enviado"));
                     CopyToLog(TaskType, Vcm);
                 }
+                else if (TaskState != TaskState.TASK_CANCELED)
+                    throw new Exception("No ha sido posible enviar el archivo");
                 TaskState = TaskState.Completed;
 
                 Close();
