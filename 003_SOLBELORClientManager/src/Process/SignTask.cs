@@ -26,8 +26,9 @@ namespace SOLBELOR.ClientManager.Process
             FilePath = pFilePath;
             FileName = Path.GetFileName(pFilePath);
             // Substring(1) drops the leading dot; a path with no extension makes GetExtension
-            // return an empty string, and Substring(1) then throws.
-            FileExtension = Path.GetExtension(pFilePath).Substring(1).ToUpper();
+            // return an empty string, and the extension is then marked "ERROR".
+            string vExtension = Path.GetExtension(pFilePath);
+            FileExtension = vExtension.Length > 0 ? vExtension.Substring(1).ToUpper() : "ERROR";
             TaskType = EventType.SmarthCardEvent;
             _currentEventManagerList = pEventManagerList;
             CurrentDisplayObject.Title = FileName;
