@@ -30,7 +30,7 @@ namespace SOLBELOR.CommonLibrary
 			data = data.ToUpper();
 
 			//Parsing based on app.config single value example "ID:.TIF,.IDA;FIPS:.TIF;DIAN:.TIF,.xml"
-			string[] modules = data.Split(new char[]{';'});
+			string[] modules = data.Split(new char[]{';'}, StringSplitOptions.RemoveEmptyEntries);
 			// Each entry needs a colon: one without a colon, or a module listed twice, makes this
 			// constructor throw. "ID:.TIF,.IDA" yields module ID with .TIF and .IDA.
 			foreach(string module in modules)
