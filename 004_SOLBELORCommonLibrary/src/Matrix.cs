@@ -141,14 +141,15 @@ namespace SOLBELOR.CommonLibrary
         }
 
         /// <summary>
-        /// Scans every node reachable by ModNext from this instance, and Add throws on a duplicate
+        /// Scans the nodes reachable by ModNext from the extension's header, and Add throws on a duplicate
         /// module name. The result is re-keyed by ModuleName in sorted order, so a null VCM throws
         /// there.
         /// </summary>
         public Dictionary<string, SolbelorConfigModule> GetModuleDictionary(string pExtension)
         {
             Dictionary<string, SolbelorConfigModule> moduleList = new Dictionary<string, SolbelorConfigModule>();
-            Matrix node = this.ModNext;
+            Matrix getExtension = GetExtension(pExtension);
+            Matrix node = getExtension == null ? null : getExtension.ModNext;
             while (node != null)
             {
                 if (node.Ext == pExtension)
