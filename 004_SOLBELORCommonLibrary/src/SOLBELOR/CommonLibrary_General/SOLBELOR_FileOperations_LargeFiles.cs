@@ -92,6 +92,7 @@ namespace SOLBELOR.CommonLibrary_General
 		public override void WriteFromStream(Stream st)
 		{
 			UseTempFile();
+			_temp1File.FS.Seek(0, SeekOrigin.Begin);
 			CopyStream(st, _temp1File.FS);
 			_temp1File.FS.Flush();
 			// Trims leftover bytes from earlier, longer content, so the temp file ends exactly at
@@ -161,6 +162,7 @@ namespace SOLBELOR.CommonLibrary_General
 			B64Large.DecodeStream(_fs, _temp2File.FS, _fs.Length);
 			_temp2File.FS.Flush();
 			_temp2File.FS.Seek(0, SeekOrigin.Begin);
+			_temp1File.FS.SetLength(0);
 			EncryptDecryptStream(_temp2File.FS, _temp1File.FS, pKey, pVector, CryptoHelper.CryptoAction.Decrypt);
 			_temp1File.FS.Flush();
 			_temp1File.FS.Seek(0, SeekOrigin.Begin);
