@@ -66,11 +66,24 @@ namespace SOLBELOR.CommonLibrary.ThreadManager
             if (this._allWaitHandles.Count > 0)
             {
                 Console.WriteLine("Entrando a WaitComplete");
-                // The handles are copied without the lock, so items added meanwhile can change the
+                // The handles are copied under the lock, so items added meanwhile cannot change the
                 // collection during the copy. WaitAll accepts at most 64 handles.
-                AutoResetEvent[] _all = new AutoResetEvent[_allWaitHandles.Count];
-                _allWaitHandles.Values.CopyTo(_all, 0);
-                WaitHandle.WaitAll(_all, timeOutMS, false); 
+                AutoResetEvent[] _all;
+                lock (_allWaitHandles)
+                {
+                    _all = new AutoResetEvent[_allWaitHandles.Count];
+                    _allWaitHandles.Values.CopyTo(_all, 0);
+                }
+                int start = Environment.TickCount;
+                for (int i = 0; i < _all.Length; i += 64)
+                {
+                    AutoResetEvent[] _part = new AutoResetEvent[Math.Min(64, _all.Length - i)];
+                    Array.Copy(_all, i, _part, 0, _part.Length);
+                    int wait = timeOutMS;
+                    if (timeOutMS != Timeout.Infinite)
+                        wait = Math.Max(0, timeOutMS - (Environment.TickCount - start));
+                    WaitHandle.WaitAll(_part, wait, false);
+                }
                 Console.WriteLine("Saliendo de WaitComplete");
             }
         }
