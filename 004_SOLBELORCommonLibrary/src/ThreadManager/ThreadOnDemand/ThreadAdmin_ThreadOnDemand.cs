@@ -230,7 +230,8 @@ namespace SOLBELOR.CommonLibrary.ThreadManager.ThreadOnDemand
                 _waitingThreads.Clear();
             }
 
-            WaitHandle.WaitAll(evEnd.ToArray());
+            foreach (ManualResetEvent ev in evEnd)
+                ev.WaitOne();
             evEnd.Clear();
         }
 
