@@ -149,6 +149,9 @@ namespace SOLBELOR.CommonLibrary.Validator
                     lngLength = File.Position - 2;
                     sText = null;
                 }
+                //Escribo los ultimos dos digitos retenidos
+                File.Position = lngLength;
+                swXML.Write(ultimodigito);
                 swXML = null;
             }
             else
