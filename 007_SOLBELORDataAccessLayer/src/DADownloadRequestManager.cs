@@ -66,7 +66,7 @@ namespace SOLBELOR.DataAccessLayer
                 SqlCommand objCommand = new SqlCommand(DADataAccessProperties.DownloadRequest_UpdateTimeOut, objConnection);
                 objCommand.CommandType = CommandType.StoredProcedure;
                 // The string id is sent into an Int parameter, so it must hold digits or execution
-                // fails and the method returns 0.
+                // fails and the method throws.
                 objCommand.Parameters.Add("@pIdRequestType", System.Data.SqlDbType.Int).Value = IdRequestType;
                 objCommand.Parameters.Add("@pIdDownloadStatus", System.Data.SqlDbType.Int).Value = IdDownloadStatus;
                 objCommand.Parameters.Add("@pRetry", System.Data.SqlDbType.Int).Value = Retry;
@@ -77,11 +77,10 @@ namespace SOLBELOR.DataAccessLayer
                 result = objCommand.ExecuteNonQuery();
                 return result;
             }
-            catch
+            catch (Exception ex)
             {
-                // A failure returns 0, the same as an update that matched no rows, so the two
-                // cannot be told apart.
-                return 0;
+                // A failure is thrown, so it cannot be mistaken for an update that matched no rows.
+                throw new Exception("Data Access: Fallo al actualizar TimeOut en Download Request: " + IdRequestType, ex);
             }
             finally
             {
