@@ -82,7 +82,7 @@ namespace SOLBELOR.DataAccessLayer
         private static string GetServerByConfiguration(string Configuration)
         {
             string[] words = Configuration.Split('=');
-            if (words.Length > 1)//Si es 1 no hay coigo de conexión y si es mayor a uno está completo
+            if (words.Length > 2)//Si es 2 o menos no hay coigo de conexión y si es mayor a dos está completo
             {
                 string[] oldString = words[2].Split(';'); //Data Source=XXX;words
                 return oldString[0]; 
