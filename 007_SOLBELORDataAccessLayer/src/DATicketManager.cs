@@ -8,8 +8,8 @@ namespace SOLBELOR.DataAccessLayer
     public class DATicketManager
     {
         /// <summary>
-        /// Returns null when the procedure yields no row. Returns string.Empty on any failure,
-        /// including a DBNull result, which makes the string cast throw.
+        /// Returns null when the procedure yields no row and string.Empty for a DBNull result.
+        /// Errors are wrapped and rethrown.
         /// </summary>
         public static string getEncryptKey(int idInbox, string login)
         {
@@ -23,14 +23,14 @@ namespace SOLBELOR.DataAccessLayer
                     sqlCommand.Parameters.AddWithValue("@login", login);
                     sqlConnection.Open();
 
-                    return (string)sqlCommand.ExecuteScalar();
+                    object result = sqlCommand.ExecuteScalar();
+                    return result == DBNull.Value ? string.Empty : (string)result;
 
                 }
-                catch
+                catch (Exception ex)
                 {
-                    // Every error, connection failures included, becomes an empty key, so callers
-                    // cannot tell "no key" from "database down".
-                    return string.Empty;
+                    // Errors, connection failures included, reach the caller wrapped.
+                    throw new Exception("Data Access: Error al obtener la llave de encripción.", ex);
                 }
             }
         }
