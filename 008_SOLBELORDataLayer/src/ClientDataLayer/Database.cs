@@ -207,10 +207,10 @@ namespace SOLBELOR.DataLayer.ClientDataLayer
                         executeCommand = "UPDATE BroadCastAttribute SET AttributeName = @AttributeName,FileName = @FileName,IsBroadCast = @IsBroadCast " +
                                          "WHERE BroadCastAttributeId = @BroadCastAttributeId";
                         OleDbCommand commandUpdated = new OleDbCommand(executeCommand, connection);
-                        commandUpdated.Parameters.AddWithValue("@BroadCastAttributeId", broadCastAttributeId);
                         commandUpdated.Parameters.AddWithValue("@AttributeName", attributeName);
                         commandUpdated.Parameters.AddWithValue("@FileName", fileName);
                         commandUpdated.Parameters.AddWithValue("@IsBroadCast", isBroadCast);
+                        commandUpdated.Parameters.AddWithValue("@BroadCastAttributeId", broadCastAttributeId);
                         commandUpdated.ExecuteNonQuery();
                     }
                     else
@@ -710,16 +710,16 @@ namespace SOLBELOR.DataLayer.ClientDataLayer
                         executeCommand = "UPDATE UserConfig SET " +
                             "[User] = @User," +
                             "[Password] = @Password," +
+                            "[WebServiceId] = @WebServiceId, " +
+                            "[DigitalCertificate] = @DigitalCertificate," +
                             "[ApplicationId] = @ApplicationId," +
                             "[IdInbox] = @IdInbox," +
                             "[UseHTTP] = @UseHTTP," +
                             "[Root] = @Root," +
                             "[General] = @General," +
-                            "[WebServiceId] = @WebServiceId, " +
                             "[ApplicationInbox] = @ApplicationInbox " +
                             "WHERE [UserId] = @UserId";
                         OleDbCommand commandUptated = new OleDbCommand(executeCommand, connection);
-                        commandUptated.Parameters.AddWithValue("@UserId", i);
                         commandUptated.Parameters.AddWithValue("@User", User);
                         commandUptated.Parameters.AddWithValue("@Password", Password);
                         commandUptated.Parameters.AddWithValue("@WebServiceId", WebServiceId);
@@ -730,6 +730,7 @@ namespace SOLBELOR.DataLayer.ClientDataLayer
                         commandUptated.Parameters.AddWithValue("@Root", Root);
                         commandUptated.Parameters.AddWithValue("@General", General);
                         commandUptated.Parameters.AddWithValue("@ApplicationInbox", ApplicationInbox);
+                        commandUptated.Parameters.AddWithValue("@UserId", i);
                         commandUptated.ExecuteNonQuery();
                         userId = i;
                     }
@@ -915,18 +916,21 @@ namespace SOLBELOR.DataLayer.ClientDataLayer
                     OleDbDataAdapter adapter = new OleDbDataAdapter(command);
                     DataSet dataSet = new DataSet();
                     adapter.Fill(dataSet);
-                    // The SQL text changes with the branch, but one parameter list is bound to
-                    // either command.
-                    executeCommand = dataSet.Tables[0].Rows.Count > 0 ? "UPDATE UserParameter SET [HTTPProxy] = @HTTPProxy,[Port] = @Port,[AutenticationId] = @AutenticationId,[Domain] = @Domain,[User] = @User,[Password] = @Password" :
+                    // The SQL text changes with the branch; UserId is bound first for the insert
+                    // and last, for the WHERE, in the update.
+                    executeCommand = dataSet.Tables[0].Rows.Count > 0 ? "UPDATE UserParameter SET [HTTPProxy] = @HTTPProxy,[Port] = @Port,[AutenticationId] = @AutenticationId,[Domain] = @Domain,[User] = @User,[Password] = @Password WHERE [UserId] = @UserId" :
                         "INSERT INTO UserParameter ([UserId],[HTTPProxy],[Port],[AutenticationId],[Domain],[User],[Password]) VALUES (@UserId,@HTTPProxy,@Port,@Autentication,@Domain,@User,@Password)";
                     OleDbCommand commandUpdated = new OleDbCommand(executeCommand, connection);
-                    commandUpdated.Parameters.AddWithValue("@UserId", UserId);
+                    if (dataSet.Tables[0].Rows.Count == 0)
+                        commandUpdated.Parameters.AddWithValue("@UserId", UserId);
                     commandUpdated.Parameters.AddWithValue("@HTTPProxy", HTTPProxy);
                     commandUpdated.Parameters.AddWithValue("@Port", Port);
                     commandUpdated.Parameters.AddWithValue("@AutenticationId", AutenticationId);
                     commandUpdated.Parameters.AddWithValue("@Domain", Domain);
                     commandUpdated.Parameters.AddWithValue("@User", User);
                     commandUpdated.Parameters.AddWithValue("@Password", Password);
+                    if (dataSet.Tables[0].Rows.Count > 0)
+                        commandUpdated.Parameters.AddWithValue("@UserId", UserId);
                     commandUpdated.ExecuteNonQuery();
                 }
             }
@@ -1019,10 +1023,13 @@ namespace SOLBELOR.DataLayer.ClientDataLayer
                     executeCommand = dataSet.Tables[0].Rows.Count > 0 ? "UPDATE UserConnection SET [ConnectionId] = @ConnectionId,[IntervaleId] = @IntervaleId,[OperationSolbelorId] = @OperationSolbelorId WHERE [UserId] = @UserId" :
                         "INSERT INTO UserConnection ([UserId],[ConnectionId],[IntervaleId],[OperationSolbelorId]) VALUES (@UserId,@ConnectionId,@IntervaleId,@OperationSolbelorId)";
                     OleDbCommand commandUpdated = new OleDbCommand(executeCommand, connection);
-                    commandUpdated.Parameters.AddWithValue("@UserId", UserId);
+                    if (dataSet.Tables[0].Rows.Count == 0)
+                        commandUpdated.Parameters.AddWithValue("@UserId", UserId);
                     commandUpdated.Parameters.AddWithValue("@ConnectionId", ConnectionId);
                     commandUpdated.Parameters.AddWithValue("@IntervaleId", IntervaleId);
                     commandUpdated.Parameters.AddWithValue("@OperationSolbelorId", OperationSolbelorId);
+                    if (dataSet.Tables[0].Rows.Count > 0)
+                        commandUpdated.Parameters.AddWithValue("@UserId", UserId);
                     commandUpdated.ExecuteNonQuery();
                 }
             }
