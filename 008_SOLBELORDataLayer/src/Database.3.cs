@@ -30,8 +30,8 @@ namespace SOLBELOR.DataLayer
                     SqlCommand cmd = new SqlCommand("usp_LoginFileExtension_InsertOneByOne", cn);
                     cmd.CommandType = CommandType.StoredProcedure;
                     cmd.Parameters.AddWithValue("@IdLogin", pIdLogin);
-                    cmd.Parameters.AddWithValue("@IdFileExtension ", pIdFileExtension);
-                    cmd.Parameters.AddWithValue("@Active ", pActive);
+                    cmd.Parameters.AddWithValue("@IdFileExtension", pIdFileExtension);
+                    cmd.Parameters.AddWithValue("@Active", pActive);
                     cmd.ExecuteNonQuery();
                 }
             }
