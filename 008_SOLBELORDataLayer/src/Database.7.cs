@@ -547,7 +547,7 @@ namespace SOLBELOR.DataLayer
 				// The RequestType enum is cast to char, so the procedure receives a single
 				// character rather than the enum's numeric value.
 				myCommand.Parameters.AddWithValue("@pRequestType", (char)requestType);
-				myCommand.Parameters.AddWithValue("@pIdInbox", System.DBNull.Value);
+				myCommand.Parameters.AddWithValue("@pIdInbox", pidInbox);
 				myCommand.Parameters.AddWithValue("@pFilesToDownload", pFilesToDownload);
 
 				SqlDataAdapter myDataAdapter = new SqlDataAdapter();
@@ -569,15 +569,15 @@ namespace SOLBELOR.DataLayer
 				SqlCommand myCommand = new SqlCommand("usp_DownloadRequest_Select",myConnection);
 				myCommand.CommandType = CommandType.StoredProcedure ;
 				SqlDataReader result=myCommand.ExecuteReader();
-				int colIdFileHeader = result.GetOrdinal("@IdFileHeader");
-				int colIdLogin = result.GetOrdinal("@IdLogin");
-				int colIdDownloadStatus = result.GetOrdinal("@IdDownloadStatus");
-				int colIdSolbelorServer = result.GetOrdinal("@IdSolbelorServer");
-				int colRetry = result.GetOrdinal("@Retry");
-				int colRequestType = result.GetOrdinal("@RequestType");
-				int colBlockSize = result.GetOrdinal("@BlockSize");
-				int colStartTime = result.GetOrdinal("@StartTime");
-				int colRegisteredDate = result.GetOrdinal("@RegisteredDate");
+				int colIdFileHeader = result.GetOrdinal("IdFileHeader");
+				int colIdLogin = result.GetOrdinal("IdLogin");
+				int colIdDownloadStatus = result.GetOrdinal("IdDownloadStatus");
+				int colIdSolbelorServer = result.GetOrdinal("IdSolbelorServer");
+				int colRetry = result.GetOrdinal("Retry");
+				int colRequestType = result.GetOrdinal("RequestType");
+				int colBlockSize = result.GetOrdinal("BlockSize");
+				int colStartTime = result.GetOrdinal("StartTime");
+				int colRegisteredDate = result.GetOrdinal("RegisteredDate");
 				
 				while(result.Read())
 				{
@@ -603,26 +603,26 @@ namespace SOLBELOR.DataLayer
 		public TableDownloadRequestVO usp_DownloadRequest_Get(Guid IdFileHeader, int IdLogin)
 		{
 			// This method runs on the shared _commonCN instead of opening its own connection, so
-			// that connection must already be open when this is called. The reader is not closed
-			// here, and it stays attached to that connection.
+			// that connection must already be open when this is called. The reader is closed
+			// before returning, so the connection is free for later commands.
 			SqlCommand command = new SqlCommand("usp_DownloadRequest_Get",_commonCN);
 			command.CommandType = CommandType.StoredProcedure ;
 			command.Parameters.AddWithValue("@IdFileHeader",IdFileHeader);
 			command.Parameters.AddWithValue("@IdLogin",IdLogin);
-			SqlDataReader result=command.ExecuteReader();
+			using (SqlDataReader result=command.ExecuteReader())
 
 			// Only the first row is read. If no row matches, null is returned.
 			if (result.Read())
 			{
-				int colIdFileHeader = result.GetOrdinal("@IdFileHeader");
-				int colIdLogin = result.GetOrdinal("@IdLogin");
-				int colIdDownloadStatus = result.GetOrdinal("@IdDownloadStatus");
-				int colIdSolbelorServer = result.GetOrdinal("@IdSolbelorServer");
-				int colRetry = result.GetOrdinal("@Retry");
-				int colRequestType = result.GetOrdinal("@RequestType");
-				int colBlockSize = result.GetOrdinal("@BlockSize");
-				int colStartTime = result.GetOrdinal("@StartTime");
-				int colRegisteredDate = result.GetOrdinal("@RegisteredDate");
+				int colIdFileHeader = result.GetOrdinal("IdFileHeader");
+				int colIdLogin = result.GetOrdinal("IdLogin");
+				int colIdDownloadStatus = result.GetOrdinal("IdDownloadStatus");
+				int colIdSolbelorServer = result.GetOrdinal("IdSolbelorServer");
+				int colRetry = result.GetOrdinal("Retry");
+				int colRequestType = result.GetOrdinal("RequestType");
+				int colBlockSize = result.GetOrdinal("BlockSize");
+				int colStartTime = result.GetOrdinal("StartTime");
+				int colRegisteredDate = result.GetOrdinal("RegisteredDate");
 				TableDownloadRequestVO tableDownloadRequestVO= new TableDownloadRequestVO();
 				tableDownloadRequestVO.IdFileHeader=result.GetGuid(colIdFileHeader);
 				tableDownloadRequestVO.IdLogin=result.GetInt32(colIdLogin);
