@@ -118,7 +118,9 @@ namespace SOLBELOR.DataLayer
                 SqlCommand cmd = new SqlCommand("usp_Inbox_Update", conn);
                 cmd.CommandType = CommandType.StoredProcedure;
                 cmd.Parameters.AddWithValue("@Active", active);
+                cmd.Parameters.AddWithValue("@IdApplication", idApplication);
                 cmd.Parameters.AddWithValue("@IdInbox", idInbox);
+                cmd.Parameters.AddWithValue("@Inbox", inBox);
                 cmd.Parameters.AddWithValue("@IdCertificateIssuer", IdCertificateIssuer);
                 cmd.Parameters.AddWithValue("@RegisteredDate", registeredDate);
                 cmd.ExecuteNonQuery();
