@@ -5,6 +5,7 @@ namespace SOLBELOR.DataLayer
     using System.Collections.Generic;
     using System.Data;
     using System.Data.SqlClient;
+    using System.Data.SqlTypes;
     using System.Globalization;
     using System.Text;
     using SOLBELOR.CommonLibrary;
@@ -100,10 +101,11 @@ namespace SOLBELOR.DataLayer
                 // Rows read from VANDB6 are labelled 'VANDB'. That label is what
                 // OldSolbelorFileOutDataBaseId matches, so it must stay in step with the switch there.
                 // The COLLATE clauses give the VANDB6 text columns one fixed collation before they
-                // are combined and filtered. A null date becomes DateTime.MinValue through
-                // Convert.ToDateTime. Dates are written month first with a 12-hour clock, e.g.
-                // 3/7/2021 02:05:09 PM. BETWEEN includes both ends. The inner joins drop files
-                // whose sender or receiver id has no Inbox row.
+                // are combined and filtered. A null begin date becomes the earliest SQL datetime,
+                // and a null end date becomes DateTime.MinValue through Convert.ToDateTime. Dates
+                // are written month first with a 12-hour clock, e.g. 3/7/2021 02:05:09 PM. BETWEEN
+                // includes both ends. The inner joins drop files whose sender or receiver id has
+                // no Inbox row.
                 var sb = new StringBuilder(@"With FI AS ( " +
 												@"SELECT	DB, " +
 													@"'N/D' AS Configuration, " +
@@ -174,7 +176,7 @@ namespace SOLBELOR.DataLayer
 															@") " +
 														@" DB " +
 												
-												@"WHERE RegisteredDate BETWEEN '" + Convert.ToDateTime(dateBegin).ToString("M/d/yyyy hh:mm:ss tt", CultureInfo.InvariantCulture) + @"' AND '" + Convert.ToDateTime(dateEnd).ToString("M/d/yyyy hh:mm:ss tt", CultureInfo.InvariantCulture) + @"'");
+												@"WHERE RegisteredDate BETWEEN '" + (dateBegin ?? SqlDateTime.MinValue.Value).ToString("M/d/yyyy hh:mm:ss tt", CultureInfo.InvariantCulture) + @"' AND '" + Convert.ToDateTime(dateEnd).ToString("M/d/yyyy hh:mm:ss tt", CultureInfo.InvariantCulture) + @"'");
 
                 // Each placeholder added here needs the matching parameter added below under the
                 // same condition, or the query fails. Percent and underscore signs in the input
@@ -306,7 +308,7 @@ namespace SOLBELOR.DataLayer
 															@"INNER JOIN VANDB6.dbo.Inbox i2 WITH(NOLOCK) ON i2.InboxId = fo.FromInboxId " +
 															@") " +
 												@" DB " +
-                                                @"WHERE RegisteredDate BETWEEN '" + Convert.ToDateTime(dateBegin).ToString("M/d/yyyy hh:mm:ss tt", CultureInfo.InvariantCulture) + @"' AND '" + Convert.ToDateTime(dateEnd).ToString("M/d/yyyy hh:mm:ss tt", CultureInfo.InvariantCulture) + @"'");
+                                                @"WHERE RegisteredDate BETWEEN '" + (dateBegin ?? SqlDateTime.MinValue.Value).ToString("M/d/yyyy hh:mm:ss tt", CultureInfo.InvariantCulture) + @"' AND '" + Convert.ToDateTime(dateEnd).ToString("M/d/yyyy hh:mm:ss tt", CultureInfo.InvariantCulture) + @"'");
 
                 if (!string.IsNullOrEmpty(fileName)) sb.Append(" AND FileName LIKE '%' + @FileName + '%'");
                 if (!string.IsNullOrEmpty(fileType)) sb.Append(" AND FileName LIKE '%.' + @FileType");
