@@ -381,7 +381,7 @@ namespace SOLBELOR.LoginClientManager
 					if ( vResponse.IsError )
 						return null;
 
-					vResponse = null;
+					vResponse = new Response();
 
 					// Upload is measured before download on the same client. Both write into the
 					// caller's ref variables, which TestConnection passes as the speed fields.
@@ -632,7 +632,10 @@ namespace SOLBELOR.LoginClientManager
                 vRequest = null;
 				if (vClient != null)
 				{
-					((ICommunicationObject)vClient).Close();
+					if (((ICommunicationObject)vClient).State == CommunicationState.Faulted)
+						((ICommunicationObject)vClient).Abort();
+					else
+						((ICommunicationObject)vClient).Close();
 					vClient = null;
 				}
 			}			
@@ -717,7 +720,10 @@ namespace SOLBELOR.LoginClientManager
 			}
 			finally
 			{
-				((ICommunicationObject)vClient).Close();
+				if (((ICommunicationObject)vClient).State == CommunicationState.Faulted)
+					((ICommunicationObject)vClient).Abort();
+				else
+					((ICommunicationObject)vClient).Close();
 			}
 
 			return vResponse;
