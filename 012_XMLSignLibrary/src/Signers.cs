@@ -102,7 +102,7 @@ namespace XMLSignLibrary
     {
         /// <summary>
         /// The cached HashAlgorithm instances are shared by every CSP_Signer and every call, so
-        /// concurrent signing or verifying goes through the same objects.
+        /// each use locks the instance it takes.
         /// </summary>
         private static Dictionary<string, HashAlgorithm> _hashAlgDict;
         public override string SignerType => "CSP";
@@ -152,7 +152,10 @@ namespace XMLSignLibrary
 
             HashAlgorithm hashAlgorithm = GetHashAlgFromCertificate(cert);
 
-            return provider.VerifyData(dataArr, hashAlgorithm, signDataArr);
+            lock (hashAlgorithm)
+            {
+                return provider.VerifyData(dataArr, hashAlgorithm, signDataArr);
+            }
         }
 
         public override string Sign(X509Certificate2 cert, string data)
@@ -165,7 +168,11 @@ namespace XMLSignLibrary
 
             HashAlgorithm hashAlgorithm = GetHashAlgFromCertificate(cert);
 
-            var signatureArr = rsaProvider.SignData(dataArr, hashAlgorithm);
+            byte[] signatureArr;
+            lock (hashAlgorithm)
+            {
+                signatureArr = rsaProvider.SignData(dataArr, hashAlgorithm);
+            }
 
             return Convert.ToBase64String(signatureArr);
         }
