@@ -20,9 +20,6 @@ namespace SOLBELOR.CommonLibrary.ThreadManager.ThreadSimpleQueue
 		WorkQueue _sharedWorkQueue = new WorkQueue();
 		#endregion Variables
 
-		/// <summary>
-		/// More than 64 threads makes WaitAll in OnStop throw NotSupportedException.
-		/// </summary>
 		public ThreadAdmin_SimpleQueue(string name, int maxThreads, int queueThreshold):base(name)
 		{
 			_maxThreads = maxThreads;
@@ -196,7 +193,8 @@ namespace SOLBELOR.CommonLibrary.ThreadManager.ThreadSimpleQueue
 
 
 			//Se espera a que los hilos se cierren.
-			WaitHandle.WaitAll(events.ToArray());
+			foreach (ManualResetEvent ev in events)
+				ev.WaitOne();
 			events.Clear();
 		}
 		
