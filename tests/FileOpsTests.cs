@@ -81,6 +81,8 @@ namespace SOLBELOR.Tests
             var sent = Open(xml ? "sent.xml" : "sent.txt", data);
             sent.SetSighMethod();
             sent.SignFile(Cert.Value);
+            // An S/MIME names its content signed, not enveloped (encrypted), data.
+            Assert.Equal(!xml, Encoding.ASCII.GetString(Saved(sent)).Contains("smime-type=signed-data"));
             sent.CompressFile();
             sent.EncryptFile("module key", "module vector");
 
