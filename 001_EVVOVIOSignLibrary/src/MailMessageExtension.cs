@@ -32,8 +32,8 @@ public static class MailMessageExtension {
     /// </summary>
     public static void SaveStream(this MailMessage Message, Stream mimeStream, bool closeStream) {
         Assembly assembly = typeof(SmtpClient).Assembly;
-        Type type1 = assembly.GetType("System.Net.Mail.MailWriter");
-        if (type1 == null) {
+        Type mailWriterType = assembly.GetType("System.Net.Mail.MailWriter");
+        if (mailWriterType == null) {
             // Mono has no MailWriter: its SmtpClient writes the same MIME message to a pickup folder.
             string dir = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(dir);
@@ -46,16 +46,16 @@ public static class MailMessageExtension {
                 mimeStream.Close();
             return;
         }
-        ConstructorInfo constructorInfo = type1.GetConstructor(BindingFlags.NonPublic | BindingFlags.Instance, null, new Type[1] { typeof(Stream) }, null);
-        object obj = constructorInfo.Invoke(new object[1] { mimeStream });
-        MethodInfo method1 = typeof(MailMessage).GetMethod("Send", BindingFlags.NonPublic | BindingFlags.Instance);
-        method1.Invoke(Message, BindingFlags.NonPublic | BindingFlags.Instance, null, new object[2] { obj, true }, null);
+        ConstructorInfo constructorInfo = mailWriterType.GetConstructor(BindingFlags.NonPublic | BindingFlags.Instance, null, new Type[1] { typeof(Stream) }, null);
+        object mailWriter = constructorInfo.Invoke(new object[1] { mimeStream });
+        MethodInfo sendMethod = typeof(MailMessage).GetMethod("Send", BindingFlags.NonPublic | BindingFlags.Instance);
+        sendMethod.Invoke(Message, BindingFlags.NonPublic | BindingFlags.Instance, null, new object[2] { mailWriter, true }, null);
         // When closeStream is false, the writer is left open and the stream stays with the caller.
         if (!closeStream) {
             return;
         }
-        MethodInfo method2 = obj.GetType().GetMethod("Close", BindingFlags.Instance | BindingFlags.NonPublic);
-        method2.Invoke(obj, BindingFlags.Instance | BindingFlags.NonPublic, null, new Object[0], null);
+        MethodInfo closeMethod = mailWriter.GetType().GetMethod("Close", BindingFlags.Instance | BindingFlags.NonPublic);
+        closeMethod.Invoke(mailWriter, BindingFlags.Instance | BindingFlags.NonPublic, null, new Object[0], null);
     }
 }
 }

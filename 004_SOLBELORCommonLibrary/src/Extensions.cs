@@ -217,18 +217,18 @@ namespace SOLBELOR.CommonLibrary
                 for (int i = 0; i < dr.FieldCount; i++)
                     colum.Add(dr.GetName(i));
 
-                var retValueType = Activator.CreateInstance(type);
-                foreach (PropertyInfo PropertyInfo in pi)
+                var item = Activator.CreateInstance(type);
+                foreach (PropertyInfo property in pi)
                 {
-                    if (colum.Contains(PropertyInfo.Name))
+                    if (colum.Contains(property.Name))
                     {
-                        var tipo = dr[PropertyInfo.Name];
-                        if (tipo != null && tipo != DBNull.Value)
-                            PropertyInfo.SetValue(retValueType, tipo, null);
+                        var value = dr[property.Name];
+                        if (value != null && value != DBNull.Value)
+                            property.SetValue(item, value, null);
                     }
                 }
 
-                retValue.Add((T)retValueType);
+                retValue.Add((T)item);
             }
             if (!dr.IsClosed)
                 dr.Close();

@@ -21,7 +21,7 @@ namespace SOLBELOR.CommonLibrary
 		/// <param name="url"></param>
 	    public void Connection(string userId,string passwd,string domain,string puerto,string proxyDir,string url)
 		{
-			string CadenaEntregaPayment="";
+			string responseText="";
 
 			try
 			{
@@ -51,7 +51,7 @@ namespace SOLBELOR.CommonLibrary
 				while(count>0)
 				{
 					String str=new String(read,0,count);
-					CadenaEntregaPayment+=str;
+					responseText+=str;
 					count=readerResp.Read(read,0,256);
 				}
 			//Cerrando objetos

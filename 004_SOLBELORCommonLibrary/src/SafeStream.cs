@@ -6,7 +6,7 @@ namespace SOLBELOR.CommonLibrary
     public class SafeStream : Stream
     {
         private Stream _st;
-        private bool ed = false;
+        private bool _dontCloseStream = false;
 
         public SafeStream(Stream st)
         {
@@ -15,8 +15,8 @@ namespace SOLBELOR.CommonLibrary
 
         public bool DontCloseStream
         {
-            get => ed;
-            set => ed = value;
+            get => _dontCloseStream;
+            set => _dontCloseStream = value;
         }
 
         protected override void Dispose(bool disposing)

@@ -19,7 +19,7 @@ namespace SOLBELOR.DataAccessLayer
         static string _vAppName = "DAAccessConfig";
 
         // Cerrar si no se abre en más de 30 segundos.
-        static int _autoCloseConnectionSeconds = 30000;
+        static int _autoCloseConnectionMs = 30000;
 
         static void AutoCloseTimerCallBack(Object state)
         {
@@ -43,12 +43,12 @@ namespace SOLBELOR.DataAccessLayer
                 // The timer is created lazily because Close disposes it and sets it to null. The
                 // next open after an idle close builds a new timer here.
                 if (_autoCloseConnectionTimer == null)
-                    _autoCloseConnectionTimer = new Timer(new TimerCallback(AutoCloseTimerCallBack), null, _autoCloseConnectionSeconds, System.Threading.Timeout.Infinite);
+                    _autoCloseConnectionTimer = new Timer(new TimerCallback(AutoCloseTimerCallBack), null, _autoCloseConnectionMs, System.Threading.Timeout.Infinite);
                 else
                 {
                     // Change pushes the single due time back to the full 30 seconds. A period of
                     // Timeout.Infinite means the callback fires once and never repeats.
-                    _autoCloseConnectionTimer.Change(_autoCloseConnectionSeconds, System.Threading.Timeout.Infinite);
+                    _autoCloseConnectionTimer.Change(_autoCloseConnectionMs, System.Threading.Timeout.Infinite);
                 }
             }
         }

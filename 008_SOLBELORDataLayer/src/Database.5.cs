@@ -544,14 +544,14 @@ namespace SOLBELOR.DataLayer
                     int Active = dr.GetOrdinal("Active");
                     int CertificateIssuerre = dr.GetOrdinal("CertificateIssuer");
                     int Description = dr.GetOrdinal("Description");
-                    int DescrIdCertificateIssuerription = dr.GetOrdinal("IdCertificateIssuer");
+                    int IdCertificateIssuer = dr.GetOrdinal("IdCertificateIssuer");
                     int RegisteredDate = dr.GetOrdinal("RegisteredDate");
 
                     TableCertificateIssuerVO fila = new TableCertificateIssuerVO();
                     fila.Active = dr.GetBoolean(Active);
                     fila.CertificateIssuer = dr.GetString(CertificateIssuerre);
                     fila.Description = dr.GetString(Description);
-                    fila.IdCertificateIssuer = dr.GetInt32(DescrIdCertificateIssuerription);
+                    fila.IdCertificateIssuer = dr.GetInt32(IdCertificateIssuer);
                     fila.RegisteredDate = dr.GetDateTime(RegisteredDate);
                     return fila;
                 }
@@ -609,14 +609,14 @@ namespace SOLBELOR.DataLayer
                     int Active = dr.GetOrdinal("Active");
                     int CertificateIssuerre = dr.GetOrdinal("CertificateIssuer");
                     int Description = dr.GetOrdinal("Description");
-                    int DescrIdCertificateIssuerription = dr.GetOrdinal("IdCertificateIssuer");
+                    int IdCertificateIssuer = dr.GetOrdinal("IdCertificateIssuer");
                     int RegisteredDate = dr.GetOrdinal("RegisteredDate");
 
                     TableCertificateIssuerVO fila = new TableCertificateIssuerVO();
                     fila.Active = dr.GetBoolean(Active);
                     fila.CertificateIssuer = dr.GetString(CertificateIssuerre);
                     fila.Description = dr.GetString(Description);
-                    fila.IdCertificateIssuer = dr.GetInt32(DescrIdCertificateIssuerription);
+                    fila.IdCertificateIssuer = dr.GetInt32(IdCertificateIssuer);
                     fila.RegisteredDate = dr.GetDateTime(RegisteredDate);
                     return fila;
                 }

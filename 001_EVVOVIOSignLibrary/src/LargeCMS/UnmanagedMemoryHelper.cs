@@ -10,17 +10,17 @@ public class UnmanagedMemoryHelper : IDisposable {
     private readonly List<IntPtr> _allHandles = new List<IntPtr>();
 
     public IntPtr Marshal_AllocHGlobal(int cb) {
-        var reporesult = Marshal.AllocHGlobal(cb);
-        _allHandles.Add(reporesult);
+        var pointer = Marshal.AllocHGlobal(cb);
+        _allHandles.Add(pointer);
 
-        return reporesult;
+        return pointer;
     }
 
     public IntPtr Marshal_AllocHGlobal(IntPtr cb) {
-        var reporesult = Marshal.AllocHGlobal(cb);
-        _allHandles.Add(reporesult);
+        var pointer = Marshal.AllocHGlobal(cb);
+        _allHandles.Add(pointer);
 
-        return reporesult;
+        return pointer;
     }
 
 
