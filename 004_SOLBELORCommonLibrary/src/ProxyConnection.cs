@@ -63,7 +63,7 @@ namespace SOLBELOR.CommonLibrary
 			{
 				// Callers get only a plain Exception carrying the original message, not the
 				// original exception type.
-				throw new Exception(exeption.Message.ToString());
+				throw new Exception(exeption.Message);
 			}
 		}
 
@@ -82,8 +82,7 @@ namespace SOLBELOR.CommonLibrary
 			// the whole body. Errors come back with a Spanish prefix.
 			try
 			{
-				string strURL = url;
-				WebRequest  webRequest = System.Net.WebRequest.Create(strURL);
+				WebRequest  webRequest = System.Net.WebRequest.Create(url);
 				WebProxy proxy = new WebProxy(proxyDir+":"+puerto);
 				NetworkCredential nc = new NetworkCredential();
 				proxy.Credentials = nc;
@@ -96,7 +95,7 @@ namespace SOLBELOR.CommonLibrary
 			}
 			catch(Exception e)
 			{
-				throw new Exception("Problemas al probar conexion con proxy, Error:"+e.Message.ToString());
+				throw new Exception("Problemas al probar conexion con proxy, Error:"+e.Message);
 			}				
 		}
 	}

@@ -61,8 +61,7 @@ namespace SOLBELOR.CommonLibrary
                 string[] arrFecha = _date.Split('/');
                 //! @brief - Obtiene los valores de la cadena
                 int anio = Convert.ToInt32(arrFecha[2].Length > 4 ? arrFecha[2].Substring(0, 4) : arrFecha[2]);
-                DateTime _fechaActual = new DateTime(anio, int.Parse(arrFecha[0]), int.Parse(arrFecha[1]));
-                return _fechaActual;
+                return new DateTime(anio, int.Parse(arrFecha[0]), int.Parse(arrFecha[1]));
             }
             catch (Exception ex)
             {

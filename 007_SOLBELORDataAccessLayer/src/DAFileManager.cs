@@ -301,7 +301,7 @@ namespace SOLBELOR.DataAccessLayer
                 cmd.Parameters.AddWithValue("@IdFileStatus", (int)pFileStatus);
                 cmd.Parameters.AddWithValue("@IdTransaction", pIdTransaction);
                 cmd.Parameters.AddWithValue("@IdFileType", (int)pFileType);
-                cmd.Parameters.AddWithValue("@IdFileExtension", (int)pIdFileExtension);
+                cmd.Parameters.AddWithValue("@IdFileExtension", pIdFileExtension);
                 cmd.Parameters.AddWithValue("@FileName", fileName);
                 cmd.Parameters.AddWithValue("@FileSize", fileSize);
                 // RequestType travels as a one-character string, so the enum's underlying values

@@ -361,7 +361,7 @@ namespace SOLBELOR.DataLayer
                 {
                     TableInboxVO tableInboxVO = new TableInboxVO();
 
-                    tableInboxVO.Active = (bool)dr.GetBoolean(ordinalActive);
+                    tableInboxVO.Active = dr.GetBoolean(ordinalActive);
                     // GetString throws SqlNullValueException if Key is NULL in any row, and that
                     // aborts the whole list.
                     tableInboxVO.EncryptKey = dr.GetString(ordinalKey);
@@ -435,7 +435,7 @@ namespace SOLBELOR.DataLayer
                 {
                     TableInboxVO tableInboxVO = new TableInboxVO();
 
-                    tableInboxVO.Active = (bool)dr.GetBoolean(ordinalActive);
+                    tableInboxVO.Active = dr.GetBoolean(ordinalActive);
                     tableInboxVO.IdApplication = dr.GetInt32(ordinalIdApplication);
                     tableInboxVO.EncryptKey = dr.GetString(ordinalKey);
                     tableInboxVO.Inbox = dr.GetString(ordinalInBox);
@@ -469,7 +469,7 @@ namespace SOLBELOR.DataLayer
                     int ordinalRegisteredDate = dr.GetOrdinal("RegisteredDate");
                     int ordinalIdCertificateIssuer = dr.GetOrdinal("IdCertificateIssuer");
                     TableInboxVO tableInboxVO = new TableInboxVO();
-                    tableInboxVO.Active = (bool)dr.GetBoolean(ordinalActive);
+                    tableInboxVO.Active = dr.GetBoolean(ordinalActive);
                     tableInboxVO.EncryptKey = dr.GetString(ordinalKey);
                     tableInboxVO.IdApplication = dr.GetInt32(ordinalIdApplication);
                     tableInboxVO.IdInbox = dr.GetInt32(ordinalIdInbox);
@@ -508,7 +508,7 @@ namespace SOLBELOR.DataLayer
                     int ordinalRegisteredDate = dr.GetOrdinal("RegisteredDate");
                     int ordinalIdCertificateIssuer = dr.GetOrdinal("IdCertificateIssuer");
                     TableInboxVO tableInboxVO = new TableInboxVO();
-                    tableInboxVO.Active = (bool)dr.GetBoolean(ordinalActive);
+                    tableInboxVO.Active = dr.GetBoolean(ordinalActive);
                     tableInboxVO.EncryptKey = dr.GetString(ordinalKey);
                     tableInboxVO.IdApplication = dr.GetInt32(ordinalIdApplication);
                     tableInboxVO.IdInbox = dr.GetInt32(ordinalIdInbox);

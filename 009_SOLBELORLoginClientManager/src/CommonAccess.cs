@@ -179,7 +179,7 @@ namespace SOLBELOR.LoginClientManager
                         loginHeader.ExtensionList = DAAccessConfig.SelectInTableFileExtension(loginHeader.IdLogin);
                         // A connection mode of 0 is treated as connected, and any other value as
                         // not connected.
-                        loginHeader.IsConnected = loginHeader.IdConnectionMode == 0 ? true : false;
+                        loginHeader.IsConnected = loginHeader.IdConnectionMode == 0;
                         loginHeader.IsRevoked = Convert.ToBoolean(dr["IsRevoked"]);
                         loginHeader.DownloadSpeed = Convert.ToInt32(dr["ReceivedSpeed"]);
                         loginHeader.Root = dr["Root"].ToString();

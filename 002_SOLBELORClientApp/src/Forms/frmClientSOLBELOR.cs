@@ -560,7 +560,7 @@ namespace SOLBELOR.ClientApp.Forms
             // the connection mode list is "Conectado", so IsConnected is true only for the first
             // entry.
             proValidate.IdConnectionMode = cmbConnectionMode.SelectedIndex;
-            proValidate.IsConnected = cmbConnectionMode.SelectedIndex == 0 ? true : false;
+            proValidate.IsConnected = cmbConnectionMode.SelectedIndex == 0;
             proValidate.IdWebService = (int)cmbWebService.SelectedValue;
             proValidate.WebServicePath = cmbWebService.Text;
             proValidate.IdBandwidth = cmbConnectionType.SelectedIndex;

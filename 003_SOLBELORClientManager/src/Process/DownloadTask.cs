@@ -86,7 +86,7 @@ namespace SOLBELOR.ClientManager.Process
                         PrepareDownloadRequest pdr = new PrepareDownloadRequest();
                         pdr.IdFileHeader = _pendingFile.IdFileHeader;
                         pdr.IdDownloadRequest = _pendingFile.IdDownloadRequest;
-                        pdr.BlockSize = Convert.ToInt32(Vcm.DownloadBlockSize);
+                        pdr.BlockSize = Vcm.DownloadBlockSize;
                         FileResponse = (PrepareDownloadResponse)SOLBELOR.CommonLibrary.SingletonGeneric<SOLBELOR.LoginClientManager.LoginClientManager>.Singleton.CallWSVAN("PrepareDownload", pdr);
 
                         if (FileResponse.IsError || FileResponse.Status == PrepareDownloadStatusEnum.Fail)

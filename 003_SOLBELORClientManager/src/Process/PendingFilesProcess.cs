@@ -283,7 +283,7 @@ namespace SOLBELOR.ClientManager.Process
         /// </summary>
         public override void OnStop()
         {
-            ((ThreadAdmin_ThreadOnDemand)_downloadFilesTAdmin).Stop();
+            _downloadFilesTAdmin.Stop();
 
             // This iterates without taking the _works lock.
             foreach (Task_WorkItemWrapper<DownloadTask> wrk in _works.Values)

@@ -54,19 +54,16 @@ namespace SOLBELOR.CommonLibrary.MejorasSolbelor
 			{
 				foreach(FileObject fo in _dict.Values)
 				{
-					FileObject file=fo;
-					
-					if(FileObjectInTime(file))
+					if(FileObjectInTime(fo))
 					{
-						list.Add(file);
+						list.Add(fo);
 					}
 				}
 
 				//Se remueven de la lista los archivos ya trasladados.	
 				foreach(FileObject item in list)
 				{
-					FileObject file=item;
-					_dict.Remove(file.ToString());
+					_dict.Remove(item.ToString());
 				}
 				return list;
 			}

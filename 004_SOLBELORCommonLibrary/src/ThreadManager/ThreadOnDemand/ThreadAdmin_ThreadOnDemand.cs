@@ -209,12 +209,10 @@ namespace SOLBELOR.CommonLibrary.ThreadManager.ThreadOnDemand
             }
 
             List<ManualResetEvent> evEnd = new List<ManualResetEvent>();
-            ThreadWork th;
             lock (_allThreads)
             {
-                foreach (ThreadWork th1 in _allThreads.Values)
+                foreach (ThreadWork th in _allThreads.Values)
                 {
-                    th = th1;
                     th.Stop();
                     evEnd.Add(th.WaitForEnd);
                 }
@@ -224,8 +222,7 @@ namespace SOLBELOR.CommonLibrary.ThreadManager.ThreadOnDemand
             {
                 foreach (ThreadWork item in _waitingThreads.Values)
                 {
-                    th = item;
-                    th.Resume();
+                    item.Resume();
                 }
                 _waitingThreads.Clear();
             }

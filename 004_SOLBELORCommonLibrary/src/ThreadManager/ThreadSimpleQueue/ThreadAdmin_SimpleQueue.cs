@@ -166,12 +166,10 @@ namespace SOLBELOR.CommonLibrary.ThreadManager.ThreadSimpleQueue
 			//Creamos una lista con los eventos que usaremos como semaforos en 
 			//este objeto.
 			List<ManualResetEvent> events = new List<ManualResetEvent>();
-			ThreadWork th;
 			lock (_allThreads)
 			{
-				foreach (ThreadWork item in _allThreads.Values)
+				foreach (ThreadWork th in _allThreads.Values)
 				{
-					th = item;
 					//le pedimos que se cierre  
 					th.Stop();
 					//Agregamos el semáforo de la clase th a la lista de semaforos.
@@ -185,8 +183,7 @@ namespace SOLBELOR.CommonLibrary.ThreadManager.ThreadSimpleQueue
 			{
 				foreach (ThreadWork item in _waitingThreads.Values)
 				{
-					th = item;
-					th.Resume();
+					item.Resume();
 				}
 				_waitingThreads.Clear();
 			}
