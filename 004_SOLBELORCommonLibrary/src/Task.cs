@@ -110,7 +110,7 @@ namespace SOLBELOR.CommonLibrary
             _taskId = System.Guid.NewGuid().ToString();
             StartExecutionTime = DateTime.Now;
             ProgressInterval = 200;
-            DefaultWaitInterval = 2000;
+            DefaultWaitInterval = SOLBELOR_CONST.DEFAULT_INTERVALMS;
             RetryInterval = TaskProperties.RetryInterval;
             MaxRetry = TaskProperties.MaxRetries;
 
@@ -135,7 +135,7 @@ namespace SOLBELOR.CommonLibrary
             _taskId = pTaskId;
             StartExecutionTime = DateTime.Now;
             ProgressInterval = 200;
-            DefaultWaitInterval = 2000;
+            DefaultWaitInterval = SOLBELOR_CONST.DEFAULT_INTERVALMS;
             RetryInterval = TaskProperties.RetryInterval;
             MaxRetry = TaskProperties.MaxRetries;
 

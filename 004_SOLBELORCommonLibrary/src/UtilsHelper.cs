@@ -37,7 +37,7 @@ namespace SOLBELOR.CommonLibrary
         public DateTime FormatDate(string date)
         {
             // A null or empty date gives 1900-01-01 as the placeholder value.
-            if (string.IsNullOrEmpty(date)) return new DateTime(1900, 1, 1);
+            if (string.IsNullOrEmpty(date)) return SOLBELOR_DefaultValues.DATE_NULL;
 
             // Expects day/month/year and swaps the first two parts into month/day/year before
             // Convert.ToDateTime, so the result depends on the current culture; fewer than three
@@ -56,7 +56,7 @@ namespace SOLBELOR.CommonLibrary
             {
                 // Only string.Empty gets the 1900-01-01 placeholder; null throws at Split and is
                 // rethrown.
-                if (_date == string.Empty) return new DateTime(1900, 1, 1);
+                if (_date == string.Empty) return SOLBELOR_DefaultValues.DATE_NULL;
 
                 string[] arrFecha = _date.Split('/');
                 //! @brief - Obtiene los valores de la cadena

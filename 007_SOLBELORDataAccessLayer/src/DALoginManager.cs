@@ -60,8 +60,7 @@ namespace SOLBELOR.DataAccessLayer
         public static LoginResult isValidLogin(string plainLogin, string hashedPassword, string applicationName, ref int idLogin)
         {
       
-            // This starting value is the enum's -1 member, whatever its name is.
-            LoginResult _returnValue = (LoginResult)(- 1);
+            LoginResult _returnValue = LoginResult.NotVerified;
        
             using (SqlConnection _connection = new SqlConnection(DADataAccessProperties.Connection))
             {

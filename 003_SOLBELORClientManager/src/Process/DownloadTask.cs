@@ -54,7 +54,7 @@ namespace SOLBELOR.ClientManager.Process
 
             int secondsWaited;
             // If file is larger than 1.5Mb, it's going to ask web service after user's setting 
-            if (_pendingFile.FileSize > 1536000)
+            if (_pendingFile.FileSize > SOLBELOR_CONST.FILE_BIG_SIZE)
             {
                 secondsWaited = _secondsFirstAttempToAskWebService;
             }
