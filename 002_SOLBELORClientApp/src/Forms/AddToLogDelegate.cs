@@ -1,10 +1,9 @@
-using System.Collections.Generic;
 using SOLBELOR.CommonLibrary;
 
 namespace SOLBELOR.ClientApp.Forms
 {
     /// <summary>
-    /// Callback that passes a list of new message texts.
+    /// Callback that writes one log entry with a type and description.
     /// </summary>
-    public delegate void InvokeNewMesssagesDelegate(List<string> messages);
+    public delegate void AddToLogDelegate(MessageType pMessageType,string pMessage,string pDescription);
 }
