@@ -10,7 +10,7 @@ using Xunit;
 namespace SOLBELOR.Tests
 {
     /// <summary>
-    /// The local database through DAAccessConfig, as CommonAccess (009) and the tasks use it. Each run
+    /// The local database through DAAccessConfig, as CommonAccess and the tasks use it. Each run
     /// starts from a database made afresh from the script (tests/App.config points at it); other test
     /// classes that use the database join the "Database" collection so they don't run alongside.
     /// </summary>

@@ -1,5 +1,6 @@
 // Stand-in for CLR Security (Security.Cryptography.dll), which no package registry serves: only
-// the members that 004 and 012 call, written with the in-box RSA and X509Certificate2 APIs.
+// the members that CommonLibrary and XMLSignLibrary call, written with the in-box RSA and
+// X509Certificate2 APIs.
 // RSACng signs with SHA-256 and PKCS#1 v1.5 padding, CLR Security's defaults.
 using System.Security.Cryptography;
 using System.Security.Cryptography.X509Certificates;
