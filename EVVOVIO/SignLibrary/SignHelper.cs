@@ -143,7 +143,6 @@ namespace EVVOVIO.SignLibrary
             _currentSignedCMS.Decode(p7sData);
 
             Boolean namefound = false;
-            Boolean timeFound = false;
 
             foreach (SignerInfo sInfo in _currentSignedCMS.SignerInfos)
             {
@@ -155,39 +154,35 @@ namespace EVVOVIO.SignLibrary
                 sData.Cert = sInfo.Certificate;
 
                 _signers.Add(sData);
-                timeFound = false;
+                Boolean timeFound = false;
 
                 // The document name is taken from the first signer that carries one; every signer
                 // is scanned for its own signing time.
-                if (namefound == false || timeFound == false)
+                foreach (var attrib in sInfo.SignedAttributes)
                 {
-
-                    foreach (var attrib in sInfo.SignedAttributes)
+                    foreach (var val in attrib.Values)
                     {
-                        foreach (var val in attrib.Values)
+                        if (namefound == false && typeof(Pkcs9DocumentName).IsAssignableFrom(val.GetType()))
                         {
-                            if (namefound == false && typeof(Pkcs9DocumentName).IsAssignableFrom(val.GetType()))
-                            {
-                                Pkcs9DocumentName fName = (Pkcs9DocumentName)val;
-                                namefound = true;
-                                _fileName = fName.DocumentName;
-                                // Leaving the value loop after a match means the time may be read
-                                // from a later attribute, not the same one.
-                                break;
-                            }
-
-                            if (typeof(Pkcs9SigningTime).IsAssignableFrom(val.GetType()))
-                            {
-                                Pkcs9SigningTime sTime = (Pkcs9SigningTime)val;
-                                timeFound = true;
-                                sData.SignTime = sTime.SigningTime;
-                                break;
-                            }
-                        }
-                        // Once both are found, remaining attributes of this signer are skipped.
-                        if (namefound == true && timeFound == true)
+                            Pkcs9DocumentName fName = (Pkcs9DocumentName)val;
+                            namefound = true;
+                            _fileName = fName.DocumentName;
+                            // Leaving the value loop after a match means the time may be read
+                            // from a later attribute, not the same one.
                             break;
+                        }
+
+                        if (typeof(Pkcs9SigningTime).IsAssignableFrom(val.GetType()))
+                        {
+                            Pkcs9SigningTime sTime = (Pkcs9SigningTime)val;
+                            timeFound = true;
+                            sData.SignTime = sTime.SigningTime;
+                            break;
+                        }
                     }
+                    // Once both are found, remaining attributes of this signer are skipped.
+                    if (namefound == true && timeFound == true)
+                        break;
                 }
 
 
