@@ -67,7 +67,8 @@ namespace SOLBELOR.CommonLibrary.ThreadManager
             {
                 Console.WriteLine("Entrando a WaitComplete");
                 // The handles are copied under the lock, so items added meanwhile cannot change the
-                // collection during the copy. WaitAll accepts at most 64 handles.
+                // collection during the copy. Each handle is waited on in turn, within what is
+                // left of the timeout (WaitAll accepts at most 64 handles).
                 AutoResetEvent[] _all;
                 lock (_allWaitHandles)
                 {
@@ -75,14 +76,12 @@ namespace SOLBELOR.CommonLibrary.ThreadManager
                     _allWaitHandles.Values.CopyTo(_all, 0);
                 }
                 int start = Environment.TickCount;
-                for (int i = 0; i < _all.Length; i += 64)
+                foreach (AutoResetEvent ev in _all)
                 {
-                    AutoResetEvent[] _part = new AutoResetEvent[Math.Min(64, _all.Length - i)];
-                    Array.Copy(_all, i, _part, 0, _part.Length);
                     int wait = timeOutMS;
                     if (timeOutMS != Timeout.Infinite)
                         wait = Math.Max(0, timeOutMS - (Environment.TickCount - start));
-                    WaitHandle.WaitAll(_part, wait, false);
+                    ev.WaitOne(wait, false);
                 }
                 Console.WriteLine("Saliendo de WaitComplete");
             }
