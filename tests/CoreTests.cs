@@ -60,6 +60,23 @@ namespace SOLBELOR.Tests
             Assert.Equal(works, executed);
         }
 
+        /// <summary>
+        /// A message that arrives while a pop-up is still shown gets its own pop-up after it.
+        /// </summary>
+        [Fact]
+        public void MessageAddedDuringAPopUpIsShownAfterIt()
+        {
+            var shown = new List<string>();
+            Func<string, bool> seen = text => { lock (shown) return shown.Contains(text); };
+            ShowMessages.Singleton.NewMessageDelegateEvent += text => { lock (shown) shown.Add(text); };
+            ShowMessages.Singleton.AddMessages(new List<string> { "uno" });
+            for (int i = 0; i < 50 && !seen("uno"); i++) Thread.Sleep(100);
+            ShowMessages.Singleton.AddMessages(new List<string> { "dos" });
+            for (int i = 0; i < 150 && !seen("dos"); i++) Thread.Sleep(100);
+            ShowMessages.Singleton.Continue = false;
+            Assert.Equal(new[] { "uno", "dos" }, shown);
+        }
+
         internal static SolbelorConfigModule NewModule(string root)
         {
             return new SolbelorConfigModule

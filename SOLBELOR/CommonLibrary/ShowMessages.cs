@@ -72,8 +72,10 @@ namespace SOLBELOR.CommonLibrary
 
             lock (_messagesLocker)
             {
-                // Copy under the lock so AddMessages can append while pop-ups are shown.
+                // Copy under the lock so AddMessages can append while pop-ups are shown. The event is
+                // reset with the copy, so a message added during the pass starts another one.
                 mList = _currentMessagesList.ToList();
+                mreShowMessages.Reset();
             }
 
             // Two or more queued texts get 4 seconds each, a single text 8; e.g. three texts take
@@ -99,10 +101,6 @@ namespace SOLBELOR.CommonLibrary
                 // is dropped too; an empty or null entry is handled the same way.
                 _currentMessagesList = _currentMessagesList.Except(mList).ToList();
             }
-
-            // Reset after the pass: a message added while the pop-ups were showing leaves the
-            // event unsignalled, so that batch waits for the next AddMessages call.
-            mreShowMessages.Reset();
         }
 
         private void StartThreadToShowMessage()
