@@ -2,15 +2,15 @@ using System;
 using System.Net.NetworkInformation;
 using System.Data.SqlClient;
 using System.Timers;
+using System.Threading;
 
 namespace SOLBELOR.CommonLibrary
 {
 	public static class BlockSizeManager
 	{
 		/// <summary>
-		/// Reads only the first interface that is up, and returns the total bytes received divided
-		/// by 8, not a rate. For example, 16000 bytes gives 2000. Above about 17 GB the Int32
-		/// conversion overflows.
+		/// Reads only the first interface that is up, and returns the bytes it receives in one
+		/// second divided by 8. For example, 16000 bytes in that second gives 2000.
 		/// </summary>
 		public static Int32 GetDownloadSpeed()
 		{
@@ -21,7 +21,8 @@ namespace SOLBELOR.CommonLibrary
                 {
                     // Is up?
                     IPv4InterfaceStatistics stats = n.GetIPv4Statistics();
-                    return Speedcurrent = Convert.ToInt32((stats.BytesReceived - Speedcurrent) / 8);
+                    Thread.Sleep(1000);
+                    return Speedcurrent = Convert.ToInt32((n.GetIPv4Statistics().BytesReceived - stats.BytesReceived) / 8);
                 }
             }
             return Speedcurrent;
@@ -47,7 +48,8 @@ namespace SOLBELOR.CommonLibrary
                 {
                     // Is up?
                     IPv4InterfaceStatistics stats = n.GetIPv4Statistics();
-                    return Speedcurrent = Convert.ToInt32((stats.BytesSent - Speedcurrent) / 8);
+                    Thread.Sleep(1000);
+                    return Speedcurrent = Convert.ToInt32((n.GetIPv4Statistics().BytesSent - stats.BytesSent) / 8);
                 }
             }
             return Speedcurrent;
